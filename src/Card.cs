@@ -238,7 +238,7 @@ public class Card : MonoBehaviour
     {
         cardAttacks = new Vector3(fixedCardAttack.x + fixedCardAttack.y + fixedCardAttack.z, fixedCardAttack.x + fixedCardAttack.y + fixedCardAttack.z, fixedCardAttack.x + fixedCardAttack.y + fixedCardAttack.z);
 
-        if (MainGameManager.script.typeAttack == TypeAttack.physical)
+        if (MainGameManager.script.typeAttack == TypeAttack.fisical)
         {
             cardAttack = (int)cardAttacks.x;
         }
@@ -278,7 +278,7 @@ public class Card : MonoBehaviour
         cardRangedAttackText.color = Color.white;
         cardMagicAttackText.color = Color.white;
 
-        if (MainGameManager.script.typeAttack == TypeAttack.physical)
+        if (MainGameManager.script.typeAttack == TypeAttack.fisical)
         {
             cardAttack = (int)fixedCardAttack.x;
         }
@@ -301,12 +301,12 @@ public class Card : MonoBehaviour
     }
 
     /// <summary>
-    /// Child order under elementParent must match the element order used here, from fire at 0 to
+    /// Child order under elementParent must match the element order used here, from nature at 0 to
     /// item at 8.
     /// </summary>
     private void SetCardElement()
     {
-        if (cardElement == CardElement.fire)
+        if (cardElement == CardElement.nature)
         {
             elementParent.transform.GetChild(0).gameObject.SetActive(true);
         }
@@ -433,7 +433,7 @@ public class Card : MonoBehaviour
             }
             // cardAttack is resynced every tick so it always follows the attack type currently in
             // use.
-            if (MainGameManager.script.typeAttack == TypeAttack.physical)
+            if (MainGameManager.script.typeAttack == TypeAttack.fisical)
             {
                 cardAttack = (int)cardAttacks.x;
             }
@@ -514,7 +514,7 @@ public class Card : MonoBehaviour
                     cardDefense--;
                 }
             }
-            if (MainGameManager.script.typeAttack == TypeAttack.physical)
+            if (MainGameManager.script.typeAttack == TypeAttack.fisical)
             {
                 cardAttack = (int)cardAttacks.x;
             }
@@ -626,10 +626,10 @@ public class Card : MonoBehaviour
             MainGameManager.script.evolutionButton.SetActive(false);
         }
 
-        if (food == Foods.noodle)
+        if (food == Foods.Meat)
         {
             // Gauge steps of 1, 10, 100 and 1000 keep the kinds apart, so four foods such as two
-            // noodles and two chickens total 22 and name one mix.
+            // meats and two chickens total 22 and name one mix.
             evoGauge += 1;
             GameObject comida = Instantiate(foodsParent.transform.GetChild(1).gameObject, foodsParent.transform);
             // The new food is placed at the slot of the child whose index matches the count so

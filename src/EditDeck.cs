@@ -415,7 +415,7 @@ public class EditDeck : MonoBehaviour {
 		if (showEvolutions) {
 			List<GameObject> sortList = new List<GameObject> ();
 			foreach (GameObject card in Deck.script.allCardsInGame) {
-				if (card.GetComponent<Card> ().cardSpecie == AnimalSpecie.natural) {
+				if (card.GetComponent<Card> ().cardSpecie == CardSpecies.pet) {
 					sortList.Add (card.gameObject);
 				}
 			}

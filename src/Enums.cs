@@ -37,11 +37,6 @@ public enum TypeAttack
     fisical , ranged ,magic
 }
 
-public enum EditOption
-{
-    select,cancel,check
-}
-
 public enum GamePhase
 {
     initial,setFirst,preparation,battle,draw,maintenance,evolution,final,targetPhase

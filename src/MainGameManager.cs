@@ -556,7 +556,7 @@ public class MainGameManager : MonoBehaviour {
 
 		foreach(GameObject o in Deck.script.allCardsInGame )
 		{
-			if(o.GetComponent<Card>().cardSpecie==Card.Species.Monster && o.GetComponent<Card>().cardLevel<=offsetLevel && o.GetComponent<Card>().cardLevel!=-1)
+			if(o.GetComponent<Card>().cardSpecie==CardSpecies.pet && o.GetComponent<Card>().cardLevel<=offsetLevel && o.GetComponent<Card>().cardLevel!=-1)
 			{
 				if(o.GetComponent<Card>().cardLevel==1 && offsetLevel<10)
 				{
@@ -572,7 +572,7 @@ public class MainGameManager : MonoBehaviour {
 
 			}
 
-			if(o.GetComponent<Card>().cardSpecie==Card.Species.Monster && o.GetComponent<Card>().cardLevel==-1 && offsetLevel>=30)
+			if(o.GetComponent<Card>().cardSpecie==CardSpecies.pet && o.GetComponent<Card>().cardLevel==-1 && offsetLevel>=30)
 			{
 				CardsFounded.Add(o);
 			}
@@ -1029,7 +1029,7 @@ public class MainGameManager : MonoBehaviour {
 				if(o!=null)
 				{
 					Card c=o.GetComponent<Card>();
-					if(c.cardSpecie==Card.Species.Monster)
+					if(c.cardSpecie==CardSpecies.pet)
 					{
 						c.GetComponent<Card>().CanUseCardGlow.SetActive(true);
 					}
@@ -1740,7 +1740,7 @@ public class MainGameManager : MonoBehaviour {
 		{
 			if(c != null)
 			{
-				if(c.GetComponent<Card>().cardSpecie==Card.Species.Monster)
+				if(c.GetComponent<Card>().cardSpecie==CardSpecies.pet)
 					return true;
 			}
 
@@ -1989,7 +1989,7 @@ public class MainGameManager : MonoBehaviour {
 		do
 		{
 			newGO=PlayerDeck[UnityEngine.Random.Range(0,PlayerDeck.Count)].gameObject;
-		}while(newGO.GetComponent<Card>().cardSpecie!=Card.Species.Monster);
+		}while(newGO.GetComponent<Card>().cardSpecie!=CardSpecies.pet);
 
 		newCard=GameObject.Instantiate(newGO.gameObject) as GameObject;
 		newCard.transform.position=deckPlaceHolder.transform.position+new Vector3(0,0,-8); 
@@ -2036,7 +2036,7 @@ public class MainGameManager : MonoBehaviour {
 	public void ShowCardFocusOptions(Card card)
 	{
 		UpgradeToolTipText.gameObject.SetActive(false);
-		if(gamePhase==GamePhase.setFirst && card.cardSpecie==Card.Species.Monster)
+		if(gamePhase==GamePhase.setFirst && card.cardSpecie==CardSpecies.pet)
 		{
 			SetThisCardToolTip.SetActive(true);
 		}
@@ -2072,7 +2072,7 @@ public class MainGameManager : MonoBehaviour {
 		}
 
 		//quando não tem nenhum aliado na mesa pora monstro é okey
-		if(activeCard1==null && card.cardSpecie==Card.Species.Monster)
+		if(activeCard1==null && card.cardSpecie==CardSpecies.pet)
 		{
 			confirmFocusButton.SetActive(true);
 		}
