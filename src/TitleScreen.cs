@@ -127,14 +127,30 @@ public class TitleScreen : MonoBehaviour
 
     public void SendResult()
     {
+        string erro;
+
         if (CreateOption)
         {
-
+            if (SignInService.CreateAccount(userNameText.text, emailText.text, passText.text, out erro))
+            {
+                StartGame();
+            }
+            else
+            {
+                Debug.Log(erro);
+            }
         }
 
         if (LoginOption)
         {
-
+            if (SignInService.SignIn(emailText.text, passText.text, out erro))
+            {
+                StartGame();
+            }
+            else
+            {
+                Debug.Log(erro);
+            }
         }
 
     }

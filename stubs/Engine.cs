@@ -60,7 +60,7 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Empties the scene, the queues, the clock and the prefs (tests start here).</summary>
+        /// <summary>Empties the scene, the queues, the clock, the prefs and the accounts (tests start here).</summary>
         public static void Reset()
         {
             foreach (GameObject root in roots.ToArray()) MarkDestroyed(root);
@@ -72,6 +72,7 @@ namespace UnityEngine
             Output.Clear(); Errors.Clear();
             PlayerPrefs.FilePath = null; PlayerPrefs.DeleteAll();
             TouchScreenKeyboard.Close();
+            SignInService.FilePath = null; SignInService.Reset();
         }
 
         // ---- frame loop ----

@@ -75,6 +75,14 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+                if (c is T t) found.Add(t);
+            return found.ToArray();
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             T c = new T();
