@@ -1,6 +1,6 @@
 // The host's assets: the prefabs that Resources.Load serves for every path that src/ loads (the
 // cards of Deck.LoadAllCards from one compact table, the traits of Trait.LoadTrait, the sounds of
-// MusicManager.Start). Art is a blank sprite; element and food icons carry their name as a Text.
+// MusicManager.Start). Art is a blank sprite, named after what it would picture.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -83,6 +83,7 @@ public static class Assets
     static readonly string[] Sounds =
     {
         "nextPageSound", "confirmSelectionSound", "damageSound", "completarFase", "fuseCardSound", "normalButtonSound",
+        "trainingSound",
     };
 
     static readonly string[] TraitPaths =
@@ -93,7 +94,15 @@ public static class Assets
     };
 
     public static readonly Sprite Blank = new Sprite();
+    static readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
     static Dictionary<string, GameObject> prefabs;
+
+    /// <summary>A blank sprite named after what it would picture.</summary>
+    public static Sprite Icon(string name)
+    {
+        if (!sprites.ContainsKey(name)) sprites[name] = new Sprite { name = name };
+        return sprites[name];
+    }
 
     public static UnityEngine.Object Load(string path)
     {
@@ -156,10 +165,10 @@ public static class Assets
         card.TraitsParent = Scenes.Obj("Traits", canvas);
         card.elementParent = Scenes.Obj("Elements", go);
         foreach (CardElement e in Enum.GetValues<CardElement>())
-            Scenes.Label(e.ToString(), card.elementParent, e.ToString(), false);
+            Scenes.Sprite(e.ToString(), card.elementParent, e.ToString(), false);
         card.foodsParent = Scenes.Obj("Foods", go);
         foreach (string food in new[] { "Chicken", "Meat", "Rice", "Mush" })
-            Scenes.Label(food, card.foodsParent, food, false);
+            Scenes.Sprite(food, card.foodsParent, food, false);
         card.firstEvoEnabled = Scenes.Obj("FirstEvo", go, false);
         card.secondEvoEnabled = Scenes.Obj("SecondEvo", go, false);
         prefabs["Prefabs/Cards/" + name] = go;

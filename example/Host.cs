@@ -56,7 +56,10 @@ public static class Host
             return;
         }
         string argument = words.Length > 2 ? words[2] : null;
-        foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
+        // A button calls a public method of a script, or of the object itself (SetActive).
+        List<object> targets = new List<object> { go };
+        targets.AddRange(go.GetComponents<MonoBehaviour>());
+        foreach (object script in targets)
             foreach (MethodInfo method in script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
             {
                 ParameterInfo[] ps = method.GetParameters();
@@ -96,15 +99,29 @@ public static class Host
         }
     }
 
+    /// <summary>Texts, and the named sprites (an icon's name in brackets, with its tint when not white).</summary>
     static void Show(string filter)
     {
         foreach (GameObject go in All())
         {
+            if (!go.activeInHierarchy || !PathOf(go).Contains(filter)) continue;
             Text text = go.GetComponent<Text>();
-            if (text == null || !text.enabled || text.text.Length == 0 || !go.activeInHierarchy) continue;
-            string path = PathOf(go);
-            if (path.Contains(filter)) Engine.Print(path + ": " + text.text + (FaceDown(go) ? " [face down]" : ""));
+            SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+            Image image = go.GetComponent<Image>();
+            string shown = text != null && text.enabled ? text.text : "";
+            if (sprite != null && sprite.sprite != null && sprite.sprite.name.Length > 0)
+                shown = (shown + " [" + sprite.sprite.name + Tint(sprite.color) + "]").Trim();
+            if (image != null && image.enabled && image.sprite != null && image.sprite.name.Length > 0)
+                shown = (shown + " [" + image.sprite.name + "]").Trim();
+            if (shown.Length > 0) Engine.Print(PathOf(go) + ": " + shown + (FaceDown(go) ? " [face down]" : ""));
         }
+    }
+
+    static string Tint(Color color)
+    {
+        if (color.Equals(Color.red)) return " red";
+        if (color.Equals(Color.green)) return " green";
+        return color.Equals(Color.white) ? "" : " tinted";
     }
 
     /// <summary>Every object of the scene, parents before children, in sibling order.</summary>

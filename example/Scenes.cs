@@ -2,6 +2,7 @@
 // one inactive root named "Scene", every field is wired, and then the root is woken. Buttons are
 // objects with a Text label; a player presses them by calling the public method on the script's
 // object (see the README). Scenes that are not listed here load empty.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,6 +16,7 @@ public static class Scenes
         {
             case "TitleScreen": TitleScreenScene(root); break;
             case "SelectFirstDeck": SelectFirstDeckScene(root); break;
+            case "Stages": StagesScene(root); break;
         }
         root.SetActive(true);
     }
@@ -40,6 +42,13 @@ public static class Scenes
         Text label = Add<Text>(Obj(name, parent, active, x, y));
         label.text = text;
         return label;
+    }
+
+    public static SpriteRenderer Sprite(string name, GameObject parent, string icon, bool active = true, float x = 0, float y = 0)
+    {
+        SpriteRenderer sprite = Add<SpriteRenderer>(Obj(name, parent, active, x, y));
+        sprite.sprite = Assets.Icon(icon);
+        return sprite;
     }
 
     static LoadingScreen Loading(GameObject root)
@@ -110,5 +119,223 @@ public static class Scenes
         Label("Label", select.sliderLoadingCards, "Loading cards...");
         Add<Slider>(select.sliderLoadingCards);
         Loading(root);
+    }
+
+    // ---- prefabs that scenes hand to their scripts ----
+
+    static GameObject starsPrefab, winNewCardPrefab;
+
+    static GameObject StarsPrefab()
+    {
+        if (starsPrefab != null) return starsPrefab;
+        starsPrefab = Engine.MakeAsset(new GameObject("Stars"));
+        for (int i = 1; i <= 3; i++) Sprite("Star" + i, starsPrefab, "Star", false, i - 2, 1);
+        return starsPrefab;
+    }
+
+    static GameObject WinNewCardPrefab()
+    {
+        if (winNewCardPrefab != null) return winNewCardPrefab;
+        winNewCardPrefab = Engine.MakeAsset(new GameObject("WinNewCard"));
+        Label("Title", winNewCardPrefab, "You won a new card!");
+        Add<WinNewCard>(winNewCardPrefab).cardParentShow = Obj("CardShow", winNewCardPrefab);
+        return winNewCardPrefab;
+    }
+
+    /// <summary>A notice that hides itself after a few seconds.</summary>
+    static GameObject Notice(string name, GameObject parent, string text)
+    {
+        GameObject notice = Label(name, parent, text, false).gameObject;
+        DestroiComTempo timer = Add<DestroiComTempo>(notice);
+        timer.desativa = true;
+        timer.tempo = 3;
+        return notice;
+    }
+
+    static MusicManager Music(GameObject root)
+    {
+        MusicManager music = Add<MusicManager>(Obj("MusicManager", root));
+        music.prepareForBattle = Track(music, "PrepareForBattle", true);
+        music.battleMusic = Track(music, "BattleMusic", false);
+        music.gameOver = Track(music, "GameOver", false);
+        music.completarFase = Track(music, "CompletarFase", false);
+        return music;
+    }
+
+    static GameObject Track(MusicManager music, string name, bool playing)
+    {
+        GameObject track = Label(name, music.gameObject, "Music: " + name, playing).gameObject;
+        Add<AudioSource>(track);
+        return track;
+    }
+
+    static void Elements(GameObject parent)
+    {
+        foreach (CardElement element in System.Enum.GetValues<CardElement>())
+            Sprite(element.ToString(), parent, element.ToString(), false);
+    }
+
+    // ---- the stage map ----
+
+    static void StagesScene(GameObject root)
+    {
+        // The music comes first, so its Start has loaded the sounds before the map's Start plays one.
+        MusicManager music = Music(root);
+        Toggle sound = Add<Toggle>(Label("SoundToggle", root, "Sound").gameObject);
+        sound.onValueChanged = on => music.ToggleSound();
+        music.toggleSoundButton = sound;
+        Add<Deck>(Obj("Deck", root));
+        Bits bits = Add<Bits>(Obj("Bits", root));
+        bits.BitsDisplayText = Label("BitsDisplay", root, "");
+        bits.DontHaveEnoughBitsDisplay = Notice("NotEnoughBits", root, "You don't have enough Bits!");
+        DialogoFirstEntry dialogues = Add<DialogoFirstEntry>(Obj("DialogoFirstEntry", root));
+        dialogues.FirstDialogo = Dialogues("FirstDialogo", root, false,
+            "Map1", "Guide", "This is the stage map. Pick an open stage and enter it to battle.",
+            "Map2", "Guide", "Win a stage to open the next one. Your deck is in the deck editor.");
+        dialogues.DeckDialogo = Dialogues("DeckDialogo", root, false,
+            "Deck1", "Guide", "Tap a card to look at it, then set it in your deck or remove it.");
+        StageMap(root);
+        DeckEditor(root);
+        EggShop(root);
+        FreeBattle(root);
+        Loading(root);
+    }
+
+    static void StageMap(GameObject root)
+    {
+        StagesManager map = Add<StagesManager>(Obj("StagesManager", root));
+        map.StarsPrefab = StarsPrefab();
+        Label("PlayerLevelLabel", root, "Tamer level:");
+        map.PlayerLevelText = Label("PlayerLevel", root, "");
+        Stage previous = null;
+        for (int w = 0; w < 2; w++)
+        {
+            GameObject world = Obj("World" + (w + 1), root, w == 0);
+            map.WorldsList.Add(world);
+            GameObject button = Label("World" + (w + 1) + "Button", root, "World " + (w + 1)).gameObject;
+            Add<CanvasGroup>(button).alpha = w == 0 ? 1 : 0.5f;
+            map.WorldsButton.Add(button);
+            for (int i = 0; i < 4; i++)
+            {
+                int number = w * 4 + i + 1;
+                GameObject node = Obj("Stage" + number.ToString("00"), world, true, i * 4 - 6, 0);
+                Stage stage = Add<Stage>(node);
+                stage.stageNumber = number;
+                stage.stageBonusExp = 30 + 10 * number;
+                stage.stageThatUnlockThis = previous;
+                stage.alwaysOpen = number == 1;
+                stage.BannedType = number == 3 ? CardElement.water : CardElement.none;
+                stage.winsToUnlock = 3;
+                stage.CardToWin = number == 2 ? Assets.CardNamed("Tentomon").gameObject : null;
+                stage.stageNumberText = Label("Number", node, "");
+                stage.baseSprite = Sprite("Base", node, "Node").gameObject;
+                stage.sprite = Sprite("Icon", node, "Pet", false).gameObject;
+                stage.linha = Sprite("Line", node, "Path", false).gameObject;
+                stage.seta = Sprite("Arrow", node, "Selected", false).gameObject;
+                previous = stage;
+            }
+        }
+        map.enterStageButton = Label("EnterButton", root, "Enter Stage", false).gameObject;
+        map.StageNumberText = Label("StageNumber", root, "");
+        map.RestrictedText = Label("Restricted", root, "");
+        map.elementParent = Obj("BannedElement", root);
+        Elements(map.elementParent);
+        GameObject mission = Obj("Mission", root);
+        map.WinsMissionText = Label("WinsMission", mission, "");
+        map.MissionPrizePlaceHolder = Obj("PrizePlace", mission, true, 3, 0);
+        map.MissionPrizeLocked = Label("PrizeLocked", mission, "Locked").gameObject;
+        map.GetCardMission = Label("PrizeUnlocked", mission, "Card unlocked!", false).gameObject;
+        map.MissionToolTip = Notice("MissionToolTip", root, "Win this stage as many times as the mission asks to get this card.");
+        map.BattleAnimationEnter = Label("BattleAnimation", root, "Battle!", false).gameObject;
+        map.RestrictedShow = Notice("RestrictedShow", root, "Your deck holds a card of the restricted element!");
+        Label("FreeBattleButton", root, "Free Battle");
+        Label("DonateButton", root, "Donate");
+    }
+
+    static void DeckEditor(GameObject root)
+    {
+        GameObject panel = Obj("DeckEditor", root, false);
+        EditDeck edit = Add<EditDeck>(Obj("EditDeck", panel));
+        edit.CardsParent = Obj("Cards", panel);
+        edit.CardPlaceHolder = new List<GameObject>();
+        GameObject slots = Obj("Slots", panel);
+        edit.NewCardParent = Obj("NewMarks", panel);
+        edit.CardSetHighLightParent = Obj("InDeckMarks", panel);
+        for (int i = 0; i < 10; i++)
+        {
+            float x = i % 5 * 4 - 8, y = i < 5 ? 3 : -3;
+            edit.CardPlaceHolder.Add(Obj("Slot" + i, slots, true, x, y));
+            Sprite("New" + i, edit.NewCardParent, "New", false, x, y);
+            Sprite("InDeck" + i, edit.CardSetHighLightParent, "InDeck", false, x, y);
+        }
+        edit.foodsEvoInstantiated = new List<GameObject>();
+        edit.FocusCardPlaceHolder = Obj("FocusPlace", panel, true, 0, 8);
+        edit.PrevButton = Label("PrevButton", panel, "<").gameObject;
+        edit.NextButton = Label("NextButton", panel, ">").gameObject;
+        edit.SetCardButton = Label("SetButton", panel, "Set", false).gameObject;
+        edit.RemoveCardButton = Label("RemoveButton", panel, "Remove", false).gameObject;
+        edit.CancelFocusButton = Label("CancelButton", panel, "Cancel", false).gameObject;
+        edit.CantSetCardIcon = Label("CantSet", panel, "Your level is too low for this card.", false).gameObject;
+        edit.CantRemoveCardIcon = Label("CantRemove", panel, "A deck keeps more than 15 cards.", false).gameObject;
+        edit.BlackGround = Obj("BlackGround", panel, false);
+        edit.TraitShowEffectParent = Notice("TraitPopup", panel, "");
+        edit.TraitNameText = Label("TraitName", edit.TraitShowEffectParent, "");
+        edit.TraitEffectText = Label("TraitEffect", edit.TraitShowEffectParent, "");
+        Label("CollectionLabel", panel, "Collection:");
+        edit.CollectionNumberText = Label("Collection", panel, "");
+        Label("DeckLabel", panel, "Deck:");
+        edit.DeckNumberText = Label("DeckCount", panel, "");
+        edit.Page = Label("Page", panel, "");
+        edit.EvoPlaceHolderParent = Obj("EvoPlaces", panel);
+        edit.FoodsPlaceholderParent = Obj("EvoFoods", panel);
+        for (int i = 0; i < 6; i++)
+        {
+            Sprite("Evo" + i, edit.EvoPlaceHolderParent, "Unknown", false, i * 4 - 10, -9);
+            GameObject row = Obj("Foods" + i, edit.FoodsPlaceholderParent, false, i * 4 - 10, -12);
+            for (int j = 0; j < 4; j++) Add<SpriteRenderer>(Obj("Food" + j, row, true, j, 0));
+        }
+        // The food icons that ShowCardEvoFoods copies: ones, tens, thousands, hundreds, no cost.
+        GameObject icons = Obj("Icons", edit.FoodsPlaceholderParent, false);
+        foreach (string food in new[] { "Meat", "Chicken", "Mush", "Rice", "AnyFood" }) Sprite(food, icons, food);
+    }
+
+    static void EggShop(GameObject root)
+    {
+        GameObject panel = Obj("EggShop", root, false);
+        HatchEggManager hatch = Add<HatchEggManager>(Obj("HatchEggManager", panel));
+        for (int i = 0; i < 3; i++) hatch.EggPlaceHolder.Add(Obj("EggPlace" + i, panel, true, i * 5 - 5, 0));
+        hatch.EggsParent = Obj("Eggs", panel);
+        string[] eggs = { "Yokomon", "Tokomon", "Motimon", "Gigimon", "Nyaromon" };
+        int[] prices = { 100, 100, 150, 200, 250 };
+        for (int i = 0; i < eggs.Length; i++)
+        {
+            GameObject node = Obj("Egg" + eggs[i], hatch.EggsParent, false);
+            Egg egg = Add<Egg>(node);
+            egg.EggPrice = prices[i];
+            egg.egg = Sprite("Egg", node, "Egg").gameObject;
+            // The card shown once hatched is a scene object under the pet's own name.
+            egg.cardToUnlock = Object.Instantiate(Assets.CardNamed(eggs[i]), node.transform);
+            egg.cardToUnlock.name = eggs[i];
+            egg.cardToUnlock.DeactivateCard = true;
+            egg.UnlockButton = Label("BuyButton", node, "Buy").gameObject;
+            egg.BitPriceText = Label("Price", node, "");
+            egg.cardPlaceHolder = Obj("CardPlace", node, true, 0, 2);
+            egg.hatched = Label("Hatched", node, "Hatched!", false).gameObject;
+        }
+    }
+
+    static void FreeBattle(GameObject root)
+    {
+        FreeBattlePrize prize = Add<FreeBattlePrize>(Obj("FreeBattlePrize", root));
+        GameObject panel = Obj("PrizePanel", prize.gameObject, false);
+        Label("Goal", panel, "Win free battles to get a card!");
+        prize.slider = Add<Slider>(Obj("Slider", panel));
+        prize.sliderProgressText = Label("Progress", panel, "");
+        Label("ClaimButton", panel, "Claim");
+        prize.goal = 3;
+        prize.prizeName = "FreeBattlePrize";
+        prize.cardToUnlock = Assets.CardNamed("Kumamon").gameObject;
+        prize.WinNewCardPrefab = WinNewCardPrefab();
+        prize.FreeBattleMissionButton = Label("FreeBattleMissionButton", root, "Free Battle Mission").gameObject;
     }
 }

@@ -33,7 +33,7 @@ public class Bits : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-
+        BitsDisplayText.text = bitsAtual.ToString();
     }
 
     public void AddBits(int quantidade)

@@ -84,9 +84,8 @@ public class EditDeck : MonoBehaviour {
 		script = this;
 		UpdateDeckNumber ();
 		ResetAllSortOptions ();
-		// CardPageNumber starts at 1 and is incremented here, so the first page shown is 2 unless
-		// the field is set to 0.
-		ShowNextCardPack();
+		// CardPageNumber starts at 1, the first page drawn.
+		StartCoroutine (ShowCardPackRoutine ());
 		Page.text="Page 01";
 	}
 

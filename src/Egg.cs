@@ -55,8 +55,8 @@ public class Egg : MonoBehaviour
     }
     public void TryToUnlockEgg()
     {
-        // Strictly greater: a player holding exactly EggPrice bits cannot buy.
-        if(Bits.script.GetBits() > EggPrice)
+        // A player holding exactly EggPrice bits can buy.
+        if(Bits.script.GetBits() >= EggPrice)
         {
             Bits.script.RemoveBits(EggPrice);
             UnlockEgg();

@@ -28,8 +28,7 @@ public class HatchEggManager : MonoBehaviour
     {
         foreach (GameObject cloneplace in EggPlaceHolder)
         {
-            // The "- 1" leaves the last child of EggsParent never shown.
-            if (index < EggsParent.transform.childCount - 1)
+            if (index < EggsParent.transform.childCount)
             {
                 EggsParent.transform.GetChild(index).gameObject.SetActive(true);
                 EggsParent.transform.GetChild(index).transform.position = cloneplace.transform.position;
@@ -51,9 +50,8 @@ public class HatchEggManager : MonoBehaviour
         {
             child.gameObject.SetActive(false);
         }
-        // Steps back one page from the current start, not from the last page shown; after a full
-        // page, index is 3 past that page's start, so subtracting 3 redisplays the same page.
-        index-=3;
+        // index is past the page shown, so it goes back to that page's start and then one page more.
+        index = (index - 1) / 3 * 3 - 3;
         if(index < 0)
         {
             index = 0;

@@ -52,6 +52,7 @@ public class MusicManager : MonoBehaviour
     void Start()
     {
        nextPageSound = (GameObject)Resources.Load("Prefabs/soundFx/nextPageSound", typeof(GameObject));
+       trainingSound = (GameObject)Resources.Load("Prefabs/soundFx/trainingSound", typeof(GameObject));
        confirmSelection = (GameObject)Resources.Load("Prefabs/soundFx/confirmSelectionSound", typeof(GameObject));
        damageSound = (GameObject)Resources.Load("Prefabs/soundFx/damageSound", typeof(GameObject));
        completeStage = (GameObject)Resources.Load("Prefabs/soundFx/completarFase", typeof(GameObject));
@@ -194,8 +195,6 @@ public class MusicManager : MonoBehaviour
            return; 
         }
         
-        // trainingSound is never loaded in Start, so it must be assigned elsewhere before this is
-        // called.
         Instantiate(trainingSound, gameObject.transform);
     }
 

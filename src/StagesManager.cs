@@ -50,11 +50,11 @@ public class StagesManager : MonoBehaviour
     {
         PlayerLevelText.text = PlayerPrefs.GetInt("PlayerLevel").ToString();
 
-        // First visit: the first world is taken as current without animation, while WorldInPlay is
-        // stored as 1, so index 0 and the stored value differ.
+        // First visit: the first world is taken as current without animation, and its index 0 is
+        // stored as WorldInPlay.
         if (!PlayerPrefs.HasKey("WorldInPlay"))
         {
-            PlayerPrefs.SetInt("WorldInPlay", 1);
+            PlayerPrefs.SetInt("WorldInPlay", 0);
             AtualWorld = WorldsList[0].gameObject;
 
             

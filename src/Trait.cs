@@ -687,7 +687,8 @@ public class Trait : MonoBehaviour,IPointerDownHandler
 
     /// <summary>
     /// Shows the trait's effect only when its card is the one in focus, in the battle or deck
-    /// scenes; taps on disabled cards or with no card in focus are ignored.
+    /// scenes; taps with no card in focus, or on disabled cards outside the deck editor (which
+    /// shows every card disabled), are ignored.
     /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {
@@ -695,7 +696,7 @@ public class Trait : MonoBehaviour,IPointerDownHandler
         Card card = transform.parent.transform.parent.transform.parent.GetComponent<Card>();
 
         
-        if (card.DeactivateCard)
+        if (card.DeactivateCard && SceneManager.GetActiveScene().name != "Stages")
         {
             return;
         }

@@ -15,8 +15,12 @@ public class BitsTests
     [Fact]
     public void FirstRunSeeds200_OverspendingEmpties_BalanceSurvivesSaveAndReload()
     {
-        Bits bits = new GameObject("Bits").AddComponent<Bits>();
+        GameObject go = new GameObject("Bits");
+        UnityEngine.UI.Text display = go.AddComponent<UnityEngine.UI.Text>();
+        Bits bits = go.AddComponent<Bits>();
+        bits.BitsDisplayText = display;
         Engine.Step();
+        Assert.Equal("200", display.text);
         Assert.Equal(200, bits.GetBits());
 
         bits.RemoveBits(50);
@@ -36,6 +40,7 @@ public class BitsTests
         }
         finally { File.Delete(file); }
         Bits again = new GameObject("Bits").AddComponent<Bits>();
+        again.BitsDisplayText = again.gameObject.AddComponent<UnityEngine.UI.Text>();
         Engine.Step();
         Assert.Equal(30, again.GetBits());
         Assert.Empty(Engine.Errors);

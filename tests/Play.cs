@@ -12,6 +12,22 @@ public static class Play
         Host.Start();
     }
 
+    /// <summary>A new game through the first-deck choice (the Veemon deck), arriving at the stage map.</summary>
+    public static void NewGameAtStages(int seed = 1)
+    {
+        NewGame(seed);
+        Do("press TitleScreen StartGame", "wait 1", "press SelectFirstDeck CallRoutine", "wait 5",
+            "press SelectFirstDeck CanSelectDeckDialogue", "press SelectFirstDeck SelectVeemon", "wait 6",
+            "press SelectFirstDeck LoadNextScene", "wait 1");
+    }
+
+    /// <summary>Loads a scene again, keeping the prefs, as a later visit does.</summary>
+    public static void Visit(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Do("wait 0.5");
+    }
+
     public static void Do(params string[] commands)
     {
         foreach (string command in commands) Host.Command(command);
