@@ -17,6 +17,7 @@ public static class Scenes
             case "TitleScreen": TitleScreenScene(root); break;
             case "SelectFirstDeck": SelectFirstDeckScene(root); break;
             case "Stages": StagesScene(root); break;
+            case "BattleDemo": BattleScene(root); break;
         }
         root.SetActive(true);
     }
@@ -337,5 +338,167 @@ public static class Scenes
         prize.cardToUnlock = Assets.CardNamed("Kumamon").gameObject;
         prize.WinNewCardPrefab = WinNewCardPrefab();
         prize.FreeBattleMissionButton = Label("FreeBattleMissionButton", root, "Free Battle Mission").gameObject;
+    }
+
+    // ---- the battle ----
+
+    static readonly Dictionary<string, GameObject> battlePrefabs = new Dictionary<string, GameObject>();
+
+    /// <summary>A battle prefab: an icon (or a Text when text is given) that removes itself after seconds.</summary>
+    static GameObject Effect(string name, float seconds, string text = null, bool active = true)
+    {
+        if (battlePrefabs.TryGetValue(name, out GameObject prefab)) return prefab;
+        prefab = Engine.MakeAsset(new GameObject(name));
+        if (text == null) Add<SpriteRenderer>(prefab).sprite = Assets.Icon(name);
+        else Add<Text>(prefab).text = text;
+        if (seconds > 0) Add<DestroiComTempo>(prefab).tempo = seconds;
+        prefab.SetActive(active);
+        return battlePrefabs[name] = prefab;
+    }
+
+    static GameObject Row(string name, GameObject parent, float x, float y, int count, string icon, bool active)
+    {
+        GameObject row = Obj(name, parent, true, x, y);
+        for (int i = 0; i < count; i++) Sprite(icon + i, row, icon, active, i, 0);
+        return row;
+    }
+
+    static void BattleScene(GameObject root)
+    {
+        Music(root);
+        Add<Deck>(Obj("Deck", root));
+        MainGameManager game = Add<MainGameManager>(Obj("MainGameManager", root));
+        game.spriteRoot = Obj("Field", root);
+        game.hand = Obj("Hand", root);
+        game.handPlaceHolderParent = Obj("HandSlots", root);
+        for (int i = 0; i < 5; i++) Obj("Slot" + i, game.handPlaceHolderParent, true, i * 4 - 8, -8);
+        game.deckPlaceHolder = Sprite("DeckPile", root, "CardBack", true, 12, -8).gameObject;
+        game.deckPlaceHolder.transform.rotation = Quaternion.Euler(0, 180, 0);
+        game.cardOnFocusPlaceHolder = Obj("FocusPlace", root, true, 0, 0);
+        game.cardOnFocusPlaceHolder.transform.localScale = new Vector3(1.5f, 1.5f, 1);
+        game.activeCard1PlaceHolder = Obj("AllyPlace", root, true, -5, -2);
+        game.activeCard2PlaceHolder = Obj("EnemyPlace", root, true, 5, 2);
+        game.enemySpawnHolder = Obj("EnemySpawn", root, true, 20, 2);
+        game.attackAllyTarget = Obj("AllyTarget", root, true, -5, -2);
+        game.attackEnemyTarget = Obj("EnemyTarget", root, true, 5, 2);
+        game.CardSelectTargetPlaceholder = Obj("TargetPlace", root, true, 0, 4);
+        game.CardSelectTargetButtons = Obj("TargetButtons", root, false);
+        Label("YourPet", game.CardSelectTargetButtons, "Your pet");
+        Label("Enemy", game.CardSelectTargetButtons, "Enemy");
+
+        game.PhaseText = Label("Phase", root, "");
+        Label("TamerLevelLabel", root, "Tamer level:");
+        game.TamerLevelText = Label("TamerLevel", root, "");
+        game.PlayerLevelText = Label("PlayerLevel", root, "");
+        game.DificultyText = Label("Difficulty", root, "");
+        game.TextDialog = Obj("TextDialog", root, false);
+        Label("Text", game.TextDialog, "");
+        DestroiComTempo dialogTimer = Add<DestroiComTempo>(game.TextDialog);
+        dialogTimer.desativa = true;
+        dialogTimer.tempo = 3;
+        game.TipsParent = Obj("Tips", root);
+        Notice("Tip1", game.TipsParent, "Feed your pet four foods to evolve it.");
+        Notice("Tip2", game.TipsParent, "Physical beats ranged, ranged beats magic, magic beats physical.");
+        Notice("Tip3", game.TipsParent, "At four fury your pet's attacks all become their sum.");
+
+        game.Player1PointsParent = Row("YourMedals", root, -12, 6, 3, "Medal", false);
+        game.Player2PointsParent = Row("EnemyMedals", root, 10, 6, 3, "Medal", false);
+        for (int i = 0; i < 3; i++)
+        {
+            Obj("Place" + i, game.Player1PointsParent, true, i, -1);
+            Obj("Place" + i, game.Player2PointsParent, true, i, -1);
+        }
+
+        game.TraitShowEffectParent = Notice("TraitPopup", root, "");
+        game.TraitNameText = Label("TraitName", game.TraitShowEffectParent, "");
+        game.TraitEffectText = Label("TraitEffect", game.TraitShowEffectParent, "");
+        game.UseUpgradeEffectToolTip = Label("UseUpgradeTip", root, "Use this card on a pet.", false).gameObject;
+        game.UpgradeToolTipText = Label("UpgradeText", root, "", false);
+        game.SetThisCardToolTip = Label("SetThisCardTip", root, "Set this pet to battle.", false).gameObject;
+        game.CheckTraitsTip = Label("CheckTraitsTip", root, "Tap a trait to see what it does.", false).gameObject;
+
+        game.fisicalAttackButton = Label("PhysicalButton", root, "Physical").gameObject;
+        game.rangedAttackButton = Label("RangedButton", root, "Ranged").gameObject;
+        game.magicAttackButton = Label("MagicButton", root, "Magic").gameObject;
+        foreach (GameObject button in new[] { game.fisicalAttackButton, game.rangedAttackButton, game.magicAttackButton })
+            Add<CanvasGroup>(button);
+        game.cancelFocusButton = Label("CancelButton", root, "Cancel", false).gameObject;
+        game.confirmFocusButton = Label("UseButton", root, "Use", false).gameObject;
+        game.DrawButton = Label("DrawButton", root, "Draw", false).gameObject;
+        game.BattleButton = Label("BattleButton", root, "Battle!", false).gameObject;
+        game.evolutionButton = Label("EvolutionButton", root, "Evolve", false).gameObject;
+        game.ExitStageButton = Label("ExitButton", root, "Exit", false).gameObject;
+        game.firstAttack1 = Sprite("YouAttackFirst", root, "FirstAttack", true, -7, -2).gameObject;
+        game.firstAttack2 = Sprite("EnemyAttacksFirst", root, "FirstAttack", false, 7, 2).gameObject;
+        game.blackGround = Obj("BlackGround", root, false);
+        game.focusBG = Obj("FocusBG", root, false);
+        Add<Image>(game.focusBG);
+        game.focusBG2 = Obj("FocusBG2", root, false);
+        Add<Image>(game.focusBG2);
+        game.damageParticleEnemy = Notice("EnemyHit", root, "Hit!");
+        game.damageParticleAlly = Notice("AllyHit", root, "Hit!");
+        game.StartBattleAnim = Notice("BattleStart", root, "Battle Start!");
+
+        game.EvoAnim = Obj("EvolutionAnimation", root, false);
+        Add<SpriteRenderer>(game.EvoAnim);
+        SpriteAnimScript anim = Add<SpriteAnimScript>(game.EvoAnim);
+        anim.sprites = new[] { Assets.Icon("Evolution1"), Assets.Icon("Evolution2"), Assets.Icon("Evolution3") };
+        anim.velocidade = 0.5f;
+        anim.semLoop = true;
+        DestroiComTempo animTimer = Add<DestroiComTempo>(game.EvoAnim);
+        animTimer.desativa = true;
+        animTimer.tempo = 9;
+
+        game.VictoryScreen = Obj("VictoryScreen", root, false);
+        Label("Title", game.VictoryScreen, "Results");
+        game.PlayerLevelTextInVictory = Label("Level", game.VictoryScreen, "");
+        game.PlayerExperience = Label("Experience", game.VictoryScreen, "");
+        game.ExpSlider = Add<Slider>(Obj("ExpSlider", game.VictoryScreen));
+        game.StageExpText = Label("StageExp", game.VictoryScreen, "");
+        game.PerfectExpText = Label("PerfectExp", game.VictoryScreen, "");
+        game.SameAttackExpText = Label("SameAttackExp", game.VictoryScreen, "");
+        game.EvolutionExpText = Label("EvolutionExp", game.VictoryScreen, "");
+        game.DefeatScreen = Label("DefeatScreen", root, "Defeat...", false).gameObject;
+
+        game.CanUseCardGlowPrefab = Effect("CanUse", 0, null, false);
+        game.FuseCardEffectPrefab = Effect("Fuse", 1);
+        game.NewMedalParticlePrefab = Effect("MedalGlow", 1);
+        game.attackEffectiveSetas = Effect("Effective", 0);
+        game.DamageDisplay = Effect("DamageDisplay", 1.5f, null, false);
+        if (game.DamageDisplay.transform.childCount == 0)
+        {
+            GameObject canvas = Obj("Canvas", game.DamageDisplay);
+            Obj("Back", canvas);
+            Obj("Glow", canvas);
+            Label("Damage", canvas, "");
+        }
+        game.furyBar = Effect("FuryBar", 0);
+        if (game.furyBar.transform.childCount == 0)
+            for (int i = 0; i < 4; i++) Sprite("Fury" + i, game.furyBar, "Fury", false, i, -3);
+        game.TraitShowPrefab = Effect("TraitShow", 2);
+        if (game.TraitShowPrefab.GetComponent<TraitShow>() == null)
+            Add<TraitShow>(game.TraitShowPrefab).traitName = Label("Name", game.TraitShowPrefab, "");
+        foreach (string effect in new[] { "FuryUp", "FuryDown", "PhysicalUp", "PhysicalDown", "RangedUp", "RangedDown", "MagicUp", "MagicDown", "Food" })
+            game.StatsUpEffectList.Add(Effect(effect, 1, null, false));
+        game.AttackShowList.Add(Effect("PhysicalAttack", 3, "Physical Attack"));
+        game.AttackShowList.Add(Effect("RangedAttack", 3, "Ranged Attack"));
+        game.AttackShowList.Add(Effect("MagicAttack", 3, "Magic Attack"));
+        game.AttackShowList.Add(Obj("AttackStart", root, true, 0, 0));
+        game.AttackShowList.Add(Obj("AllyAttackPlace", root, true, -5, 1));
+        game.AttackShowList.Add(Obj("EnemyAttackPlace", root, true, 5, 5));
+        for (int i = 0; i < 4; i++)
+        {
+            game.AllyTraitPlaceHolder.Add(Obj("AllyTrait" + i, root, true, -10, i).transform);
+            game.EnemyTraitPlaceHolder.Add(Obj("EnemyTrait" + i, root, true, 10, i).transform);
+        }
+
+        DialogoFirstEntry dialogues = Add<DialogoFirstEntry>(Obj("DialogoFirstEntry", root));
+        dialogues.battleDialogo = Dialogues("BattleDialogo", root, false,
+            "Battle1", "Guide", "Tap a pet in your hand and use it to set it in battle.",
+            "Battle2", "Guide", "Then draw a card, power up with items, pick an attack and battle!");
+        dialogues.battleDialogo2 = Dialogues("BattleDialogo2", root, false,
+            "Upgrade1", "Guide", "Items go on your pet or on the enemy: food, data, sabotage and more.");
+        dialogues.FirstDialogo = dialogues.battleDialogo;
+        Loading(root);
     }
 }

@@ -742,8 +742,8 @@ public class MainGameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 0 to 3 wins is easy, 4 to 6 is normal, and 7 or more is hard. The checks run in ascending
-	/// order, so the last matching one wins.
+	/// 0 to 3 wins is easy, 4 to 6 is normal, 7 to 9 is hard, and 10 or more is master. The checks
+	/// run in ascending order, so the last matching one wins.
 	/// </summary>
 	public void SetDificulty (int quantidadeWins)
 	{
@@ -770,7 +770,7 @@ public class MainGameManager : MonoBehaviour {
 
 		if(quantidadeWins>=10)
 		{
-			this.dificulty=Dificulty.hard;
+			this.dificulty=Dificulty.master;
 			DificultyText.text="Master";
 			DificultyText.color=Color.red;
 		}
@@ -1118,13 +1118,11 @@ public class MainGameManager : MonoBehaviour {
 		// values.
 		int randomChoice=UnityEngine.Random.Range(0,101);
 
-		// The preferred type comes from two comparisons in order, so the z check can override the
-		// y result. For example, with x=50, y=10 and z=20, magic (3) is chosen even though x is
-		// largest.
+		// The preferred type is the strongest attack; a tie keeps the earlier type.
 		int first=1;
 		if(Enemy.cardAttacks.y>Enemy.cardAttacks.x)
 			first=2;
-		if(Enemy.cardAttacks.z>Enemy.cardAttacks.y)
+		if(Enemy.cardAttacks.z>Enemy.cardAttacks.y && Enemy.cardAttacks.z>Enemy.cardAttacks.x)
 			first=3;
 
 		switch(first)
@@ -1892,9 +1890,10 @@ public class MainGameManager : MonoBehaviour {
 		}
 		if(i==10)
 		{
-			CreateTextDialog("Your hand is full!");
 			gamePhase=GamePhase.preparation;
 			UpdatePhase();
+			// Written after UpdatePhase, whose own prompt would replace it at once.
+			CreateTextDialog("Your hand is full!");
 			BattleButton.SetActive(true);
 			DrawButton.SetActive(false);
 			return;
@@ -1933,9 +1932,10 @@ public class MainGameManager : MonoBehaviour {
 		}
 		if(i==10)
 		{
-			CreateTextDialog("Your hand is full!");
 			gamePhase=GamePhase.preparation;
 			UpdatePhase();
+			// Written after UpdatePhase, whose own prompt would replace it at once.
+			CreateTextDialog("Your hand is full!");
 			BattleButton.SetActive(true);
 			DrawButton.SetActive(false);
 			return;
@@ -1975,9 +1975,10 @@ public class MainGameManager : MonoBehaviour {
 		}
 		if(i==10)
 		{
-			CreateTextDialog("Your hand is full!");
 			gamePhase=GamePhase.preparation;
 			UpdatePhase();
+			// Written after UpdatePhase, whose own prompt would replace it at once.
+			CreateTextDialog("Your hand is full!");
 			BattleButton.SetActive(true);
 			DrawButton.SetActive(false);
 			return;
