@@ -391,11 +391,8 @@ public static class Scenes
         game.TamerLevelText = Label("TamerLevel", root, "");
         game.PlayerLevelText = Label("PlayerLevel", root, "");
         game.DificultyText = Label("Difficulty", root, "");
-        game.TextDialog = Obj("TextDialog", root, false);
+        game.TextDialog = Notice("TextDialog", root, "");
         Label("Text", game.TextDialog, "");
-        DestroiComTempo dialogTimer = Add<DestroiComTempo>(game.TextDialog);
-        dialogTimer.desativa = true;
-        dialogTimer.tempo = 3;
         game.TipsParent = Obj("Tips", root);
         Notice("Tip1", game.TipsParent, "Feed your pet four foods to evolve it.");
         Notice("Tip2", game.TipsParent, "Physical beats ranged, ranged beats magic, magic beats physical.");

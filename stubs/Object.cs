@@ -39,7 +39,6 @@ namespace UnityEngine
         internal bool activeFlag = true;
         internal bool isAsset;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
