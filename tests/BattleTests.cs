@@ -276,6 +276,9 @@ public class BattleTests
         Assert.Equal(1, PlayerPrefs.GetInt("VeedramonGet"));
         Assert.Equal(Play.Find("AllyPlace").transform.position, Game.activeCard1.transform.position);
         Assert.Equal(GamePhase.preparation, Game.gamePhase);
+        Game.Victory(false);
+        Play.Do("wait 1.5");
+        Assert.Equal("+20 Exp", Text("VictoryScreen/EvolutionExp"));
 
         Battle(1, 0, "Veemon");
         SetPet();
