@@ -76,13 +76,14 @@ public static class Host
     static bool Convert(string text, Type type, out object value)
     {
         value = null;
+        GameObject found = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) ? Find(text) : null;
         if (type == typeof(string)) value = text;
         else if (type == typeof(int) && int.TryParse(text, out int i)) value = i;
         else if (type == typeof(float) && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) value = f;
         else if (type == typeof(bool) && bool.TryParse(text, out bool b)) value = b;
-        else if (type == typeof(GameObject)) value = Find(text);
-        else if (typeof(Component).IsAssignableFrom(type) && Find(text) != null)
-            foreach (Component c in Find(text).GetComponents<Component>())
+        else if (type == typeof(GameObject)) value = found;
+        else if (found != null)
+            foreach (Component c in found.GetComponents<Component>())
                 if (type.IsInstanceOfType(c)) value = c;
         return value != null;
     }

@@ -344,14 +344,18 @@ public static class Scenes
 
     static readonly Dictionary<string, GameObject> battlePrefabs = new Dictionary<string, GameObject>();
 
-    /// <summary>A battle prefab: an icon (or a Text when text is given) that removes itself after seconds.</summary>
-    static GameObject Effect(string name, float seconds, string text = null, bool active = true)
+    /// <summary>
+    /// A battle prefab, built on first use: an icon (or a Text when text is given) that removes
+    /// itself after seconds, with what build adds to it.
+    /// </summary>
+    static GameObject Effect(string name, float seconds, string text = null, bool active = true, System.Action<GameObject> build = null)
     {
         if (battlePrefabs.TryGetValue(name, out GameObject prefab)) return prefab;
         prefab = Engine.MakeAsset(new GameObject(name));
         if (text == null) Add<SpriteRenderer>(prefab).sprite = Assets.Icon(name);
         else Add<Text>(prefab).text = text;
         if (seconds > 0) Add<DestroiComTempo>(prefab).tempo = seconds;
+        if (build != null) build(prefab);
         prefab.SetActive(active);
         return battlePrefabs[name] = prefab;
     }
@@ -461,20 +465,18 @@ public static class Scenes
         game.FuseCardEffectPrefab = Effect("Fuse", 1);
         game.NewMedalParticlePrefab = Effect("MedalGlow", 1);
         game.attackEffectiveSetas = Effect("Effective", 0);
-        game.DamageDisplay = Effect("DamageDisplay", 1.5f, null, false);
-        if (game.DamageDisplay.transform.childCount == 0)
+        game.DamageDisplay = Effect("DamageDisplay", 1.5f, null, false, display =>
         {
-            GameObject canvas = Obj("Canvas", game.DamageDisplay);
+            GameObject canvas = Obj("Canvas", display);
             Obj("Back", canvas);
             Obj("Glow", canvas);
             Label("Damage", canvas, "");
-        }
-        game.furyBar = Effect("FuryBar", 0);
-        if (game.furyBar.transform.childCount == 0)
-            for (int i = 0; i < 4; i++) Sprite("Fury" + i, game.furyBar, "Fury", false, i, -3);
-        game.TraitShowPrefab = Effect("TraitShow", 2);
-        if (game.TraitShowPrefab.GetComponent<TraitShow>() == null)
-            Add<TraitShow>(game.TraitShowPrefab).traitName = Label("Name", game.TraitShowPrefab, "");
+        });
+        game.furyBar = Effect("FuryBar", 0, null, true, bar =>
+        {
+            for (int i = 0; i < 4; i++) Sprite("Fury" + i, bar, "Fury", false, i, -3);
+        });
+        game.TraitShowPrefab = Effect("TraitShow", 2, null, true, show => Add<TraitShow>(show).traitName = Label("Name", show, ""));
         foreach (string effect in new[] { "FuryUp", "FuryDown", "PhysicalUp", "PhysicalDown", "RangedUp", "RangedDown", "MagicUp", "MagicDown", "Food" })
             game.StatsUpEffectList.Add(Effect(effect, 1, null, false));
         game.AttackShowList.Add(Effect("PhysicalAttack", 3, "Physical Attack"));
