@@ -23,6 +23,7 @@ public class TitleScreen : MonoBehaviour
     public bool CreateOption;
     public bool LoginOption;
 
+    TouchScreenKeyboard keyboard;
 
 
 
@@ -51,7 +52,7 @@ public class TitleScreen : MonoBehaviour
     {
         TouchScreenKeyboard.Open(string.Empty);
 
-        TouchScreenKeyboard keyboard = TouchScreenKeyboard.Open(string.Empty);
+        keyboard = TouchScreenKeyboard.Open(string.Empty);
         keyboard.text = string.Empty;
 
         // Pick the Text that UpdateTextInputRoutine writes into; until one of the three touch
@@ -63,7 +64,7 @@ public class TitleScreen : MonoBehaviour
     {
         TouchScreenKeyboard.Open(string.Empty);
 
-        TouchScreenKeyboard keyboard = TouchScreenKeyboard.Open(string.Empty);
+        keyboard = TouchScreenKeyboard.Open(string.Empty);
         keyboard.text = string.Empty;
 
         activeText = passText;
@@ -73,7 +74,7 @@ public class TitleScreen : MonoBehaviour
     {
         TouchScreenKeyboard.Open(string.Empty);
 
-        TouchScreenKeyboard keyboard = TouchScreenKeyboard.Open(string.Empty);
+        keyboard = TouchScreenKeyboard.Open(string.Empty);
         keyboard.text = string.Empty;
 
         activeText = userNameText;
@@ -86,11 +87,11 @@ public class TitleScreen : MonoBehaviour
     /// </summary>
     IEnumerator UpdateTextInputRoutine()
     {
-        TouchScreenKeyboard.Open(string.Empty);
+        keyboard = TouchScreenKeyboard.Open(string.Empty);
 
         while (true)
         {
-            activeText.text = TouchScreenKeyboard.Open(string.Empty).text;
+            activeText.text = keyboard.text;
             yield return null;
         }
     }
