@@ -95,8 +95,10 @@ public class EditDeck : MonoBehaviour {
 	}
 
 	public void ClearCards(){
-		// Destroys the instanced cards but does not empty CardShown, so the list keeps growing
-		// with destroyed entries.
+		// Stops a page still being laid out, so its routine does not go on with the next page's
+		// cardIndex. Destroys the instanced cards but does not empty CardShown, so the list keeps
+		// growing with destroyed entries.
+		StopAllCoroutines ();
 		for (int i=0;i<=CardShown.Count-1;i++){
 			Destroy (CardShown [i]);
 		}
@@ -118,9 +120,9 @@ public class EditDeck : MonoBehaviour {
 		PrevButton.SetActive (false);
 		ClearCards ();
 		CardPageNumber++;
-		// The page count comes from the full card list even when a filter is on. Example: 25 cards
-		// give 25/10+1 = 3 pages; 30 cards give 4, and the last is empty.
-		if (CardPageNumber > Deck.script.allCardsInGame.Count / 10 + 1) {
+		// The page count comes from the list the filter shows. Example: 25 cards give 25/10+1 = 3
+		// pages; 30 cards give 4, and the last is empty.
+		if (CardPageNumber > GetSortList ().Count / 10 + 1) {
 			CardPageNumber = 1;
 		}
 		// Pads to two digits: 7 shows "Page 07", 12 shows "Page 12".
@@ -138,7 +140,7 @@ public class EditDeck : MonoBehaviour {
 		ClearCards ();
 		CardPageNumber--;
 		if (CardPageNumber < 1) {
-			CardPageNumber = Deck.script.allCardsInGame.Count / 10 + 1;
+			CardPageNumber = GetSortList ().Count / 10 + 1;
 		}
 		if (CardPageNumber < 10) {
 			Page.text = "Page 0" + CardPageNumber.ToString ();
@@ -223,13 +225,14 @@ public class EditDeck : MonoBehaviour {
 
 	/// <summary>
 	/// Each element filter clears the other flags, so only one filter is active, and it returns to
-	/// page 1. The page label is not updated.
+	/// page 1.
 	/// </summary>
 	public void ShowOnlyDragons(){
 		ClearCards ();
 		ResetAllSortOptions ();
 		dragonMonsters = true;
 		CardPageNumber = 1;
+		Page.text = "Page 01";
 		StartCoroutine (ShowCardPackRoutine ());
 	}
 
@@ -238,6 +241,7 @@ public class EditDeck : MonoBehaviour {
 		ResetAllSortOptions ();
 		iceMonsters = true;
 		CardPageNumber = 1;
+		Page.text = "Page 01";
 		StartCoroutine (ShowCardPackRoutine ());
 	}
 
@@ -246,6 +250,7 @@ public class EditDeck : MonoBehaviour {
 		ResetAllSortOptions ();
 		natureMonsters = true;
 		CardPageNumber = 1;
+		Page.text = "Page 01";
 		StartCoroutine (ShowCardPackRoutine ());
 	}
 
@@ -254,6 +259,7 @@ public class EditDeck : MonoBehaviour {
 		ResetAllSortOptions ();
 		rockMonsters = true;
 		CardPageNumber = 1;
+		Page.text = "Page 01";
 		StartCoroutine (ShowCardPackRoutine ());
 	}
 
@@ -262,6 +268,7 @@ public class EditDeck : MonoBehaviour {
 		ResetAllSortOptions ();
 		windMonsters = true;
 		CardPageNumber = 1;
+		Page.text = "Page 01";
 		StartCoroutine (ShowCardPackRoutine ());
 	}
 
@@ -270,6 +277,7 @@ public class EditDeck : MonoBehaviour {
 		ResetAllSortOptions ();
 		darkMonsters = true;
 		CardPageNumber = 1;
+		Page.text = "Page 01";
 		StartCoroutine (ShowCardPackRoutine ());
 	}
 
@@ -278,6 +286,7 @@ public class EditDeck : MonoBehaviour {
 		ResetAllSortOptions ();
 		warriorMonsters = true;
 		CardPageNumber = 1;
+		Page.text = "Page 01";
 		StartCoroutine (ShowCardPackRoutine ());
 	}
 
@@ -286,16 +295,18 @@ public class EditDeck : MonoBehaviour {
 		ResetAllSortOptions ();
 		waterMonster = true;
 		CardPageNumber = 1;
+		Page.text = "Page 01";
 		StartCoroutine (ShowCardPackRoutine ());
 	} 
 
 	/// <summary>
-	/// Clears every filter without updating the page label, unlike ResetSortOptions.
+	/// Clears every filter and returns to page 1.
 	/// </summary>
 	public void ShowOnlyMonsters(){
 		ClearCards ();
 		ResetAllSortOptions ();
 		CardPageNumber = 1;
+		Page.text = "Page 01";
 		StartCoroutine (ShowCardPackRoutine ());
 	}
 
@@ -563,6 +574,11 @@ public class EditDeck : MonoBehaviour {
 			FoodsPlaceholderParent.transform.GetChild (position).gameObject.SetActive (true);
 			return;
 
+		}
+
+		// Slots that this cost does not fill are emptied of an earlier card's icons.
+		foreach (Transform slot in FoodsPlaceholderParent.transform.GetChild (position).transform) {
+			slot.GetComponent<SpriteRenderer> ().sprite = null;
 		}
 
 		// One icon per unit, greatest first. Example: 1230 gives 1 thousand, 2 hundreds and 3

@@ -219,12 +219,14 @@ public class StagesTests
     }
 
     [Fact]
-    public void ElementFiltersShowOneElement_ResetShowsEveryCardFromPageOne()
+    public void ElementFiltersShowOneElementFromPageOne_ResetShowsEveryCard()
     {
         OpenDeckEditor();
+        Play.Do("press EditDeck ShowNextCardPack", "wait 1", "press EditDeck ShowNextCardPack", "wait 1");
         Play.Do("press EditDeck ShowOnlyDragons", "wait 1");
+        Assert.Equal("Page 01", Text("DeckEditor/Page"));
         Assert.Equal(new[] { "Botamon", "Koromon", "Agumon" }, ShownCards());
-        Play.Do("press EditDeck ShowOnlyWater", "wait 1");
+        Play.Do("press EditDeck ShowOnlyDragons", "press EditDeck ShowOnlyWater", "wait 1");
         Assert.Equal(new[] { "Bukamon" }, ShownCards());
         Play.Do("press EditDeck ShowOnlyIce", "wait 1");
         Assert.Equal(new[] { "Punimon", "Tsunomon", "Gabumon" }, ShownCards());
@@ -340,6 +342,8 @@ public class StagesTests
         Assert.True(Play.Shown("MusicManager/trainingSound(Clone)"));
         Play.Do("wait 1.5", "tap SoundToggle");
         Assert.Equal(0, PlayerPrefs.GetInt("SoundOn"));
+        Assert.False(Play.Shown("MusicManager/PrepareForBattle"));
+        Play.Do("press MusicManager PlayStagesMusic");
         Assert.False(Play.Shown("MusicManager/PrepareForBattle"));
         Play.Do("press Stage01 SelectStage", "press MusicManager playLevelUpSound");
         Assert.Equal(0, SoundsPlaying());
