@@ -132,10 +132,15 @@ public class MusicManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike the other music methods this ignores SoundOn and the completion flag.
+    /// Unlike the other music methods this ignores the completion flag.
     /// </summary>
     public void PlayStagesMusic()
     {
+        if(PlayerPrefs.GetInt("SoundOn") == 0)
+        {
+           return; 
+        }
+
         stopAllMusics();
 
         prepareForBattle.SetActive(true);
