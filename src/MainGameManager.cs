@@ -723,7 +723,7 @@ public class MainGameManager : MonoBehaviour {
 			}
 
 			activeCard2.fixedCardDefense+=75;
-			activeCard2.cardDefenseText.text=enemy.cardDefense.ToString();
+			activeCard2.cardDefenseText.text=activeCard2.cardDefense.ToString();
 			activeCard2.fury++;
 			activeCard2.fury++;
 			activeCard2.fury++;
@@ -2298,7 +2298,7 @@ public class MainGameManager : MonoBehaviour {
 		focusBG2.SetActive(false);
 		this.CheckTraitsTip.SetActive(false);
 
-		if(activeCard1.GetComponent<Card>().cardLevel>activeCard2.GetComponent<Card>().cardLevel)
+		if(activeCard1.GetComponent<Card>().cardLevel>activeCard2.GetComponent<Card>().cardLevel && activeCard2.GetComponent<Card>().cardLevel!=-1)
 		{
 			ShowTraitActivated("Shivering!", activeCard2.GetComponent<Card>());
 			script.CreateStatsUpIcon(0,activeCard2.gameObject);
