@@ -677,6 +677,7 @@ public class Card : MonoBehaviour
             if (T.Type == TraitType.HyperHunger)
             {
                 cardDefense += 3;
+                cardDefenseText.text = cardDefense.ToString();
                 MainGameManager.script.ShowTraitActivated("Hyper Hunger!", this);
             }
         }

@@ -35,8 +35,8 @@ public class SelectFirstDeck : MonoBehaviour
         }
         else
         {
-            // This reads PlayerLevel with a default of 1 but stores nothing.
-            PlayerPrefs.GetInt("PlayerLevel", 1);
+            // A new game starts at level 1 with no experience.
+            PlayerPrefs.SetInt("PlayerLevel", 1);
             PlayerPrefs.SetInt("ExpToLevel", 50);
             PlayerPrefs.SetInt("PlayerExp", 0);
         }

@@ -76,6 +76,7 @@ public class SpriteAnimScript : MonoBehaviour
     public void ficaParado()
     {
         rodando = false;
+        StopAllCoroutines();
         if (!useUIImages)
         {
             gameObject.GetComponent<SpriteRenderer>().sprite = sprites[0];
