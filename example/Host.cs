@@ -33,7 +33,7 @@ public static class Host
         {
             case "press": Press(rest); break;
             case "tap": Tap(rest); break;
-            case "type": TouchScreenKeyboard.Open(string.Empty).text += rest; break;
+            case "type": TouchScreenKeyboard.Type(rest); break;
             case "wait": Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture)); return;
             case "show": Show(rest); return;
             default: Engine.Print("Unknown command: " + words[0]); return;

@@ -71,7 +71,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Engine.Print("OpenURL: " + url); }
     }
 
-    /// <summary>The one on-screen keyboard: Open returns it and does not clear it once open.</summary>
+    /// <summary>The one on-screen keyboard: Open shows it with the given text to edit; the host types into it.</summary>
     public class TouchScreenKeyboard
     {
         static TouchScreenKeyboard open;
@@ -79,9 +79,12 @@ namespace UnityEngine
 
         public static TouchScreenKeyboard Open(string text)
         {
-            if (open == null) open = new TouchScreenKeyboard { text = text ?? "" };
+            if (open == null) open = new TouchScreenKeyboard();
+            open.text = text ?? "";
             return open;
         }
+
+        public static void Type(string typed) { if (open != null) open.text += typed; }
 
         internal static void Close() { open = null; }
     }
