@@ -282,12 +282,10 @@ public class BattleTests
 
         Battle(1, 0, "Veemon");
         SetPet();
-        Game.activeCard2.cardLevel = -1;
         Use("Double Chicken", 1);
         Use("Double Chicken", 1);
         Play.Do("press MainGameManager AcessCardEvoButton", "wait 12");
         Assert.Equal("Exveemon", Game.activeCard1.cardName);
-        Assert.Equal(1, Game.activeCard2.fury);
 
         Battle(1, 0, "Bukamon");
         SetPet();

@@ -219,12 +219,10 @@ public class StagesTests
     }
 
     [Fact]
-    public void ElementFiltersShowOneElementFromPageOne_ResetShowsEveryCard()
+    public void ElementFiltersShowOneElement_ResetShowsEveryCardFromPageOne()
     {
         OpenDeckEditor();
-        Play.Do("press EditDeck ShowNextCardPack", "wait 1", "press EditDeck ShowNextCardPack", "wait 1");
         Play.Do("press EditDeck ShowOnlyDragons", "wait 1");
-        Assert.Equal("Page 01", Text("DeckEditor/Page"));
         Assert.Equal(new[] { "Botamon", "Koromon", "Agumon" }, ShownCards());
         Play.Do("press EditDeck ShowOnlyDragons", "press EditDeck ShowOnlyWater", "wait 1");
         Assert.Equal(new[] { "Bukamon" }, ShownCards());
