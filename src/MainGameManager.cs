@@ -78,7 +78,7 @@ public class MainGameManager : MonoBehaviour {
 	public GameObject CardSelectTargetButtons;
 	[HideInInspector] public Card CardSelectingTarget;
 	[Header("Player Active Hand")]
-	public List<UnityEngine.GameObject> PlayerHand=new List<UnityEngine.GameObject>();
+	public List<GameObject> PlayerHand=new List<GameObject>();
 	public GameObject TipsParent;
 	public Text UpgradeToolTipText;
 	//
@@ -232,7 +232,7 @@ public class MainGameManager : MonoBehaviour {
 
 	public void CreateStatsUpIcon(int index, GameObject card)
 	{
-		GameObject newToken=Instantiate(StatsUpEffectList[index].gameObject, card.gameObject.transform) as GameObject;
+		GameObject newToken=Instantiate(StatsUpEffectList[index].gameObject, card.gameObject.transform);
 		newToken.transform.localPosition=Vector3.zero;
 		newToken.SetActive(true); 
 	}
@@ -251,7 +251,7 @@ public class MainGameManager : MonoBehaviour {
 		{
 			// A card is in the deck if either its cardName or its GameObject name is saved with
 			// "Set" equal to 1.
-			if(PlayerPrefs.GetInt(o.GetComponent<Card>().cardName+"Set")==1 || PlayerPrefs.GetInt(((Object)o).name+"Set")==1)
+			if(PlayerPrefs.GetInt(o.GetComponent<Card>().cardName+"Set")==1 || PlayerPrefs.GetInt(o.name+"Set")==1)
 			{
 				PlayerDeck.Add(o.GetComponent<Card>());
 			}
@@ -533,7 +533,7 @@ public class MainGameManager : MonoBehaviour {
 	{
 		foreach(GameObject o in Deck.script.allCardsInGame)
 		{
-			if(o.GetComponent<Card>().cardName.Equals(name) || ((Object)o).name.Equals(name))
+			if(o.GetComponent<Card>().cardName.Equals(name) || o.name.Equals(name))
 			{
 				return o.GetComponent<Card>();
 			}
@@ -599,13 +599,13 @@ public class MainGameManager : MonoBehaviour {
 		// three slots are null, the stage is won.
 		if(enemyDeck[0]!=null)
 		{
-			GameObject newCard=GameObject.Instantiate(enemyDeck[0].gameObject,spriteRoot.transform) as GameObject;
+			GameObject newCard=GameObject.Instantiate(enemyDeck[0].gameObject,spriteRoot.transform);
 			newCard.transform.position= enemySpawnHolder.transform.position;
 			newCard.transform.localScale=activeCard2PlaceHolder.transform.localScale;
 			newCard.GetComponent<Card>().cardHandPosition=activeCard2PlaceHolder;
 			newCard.GetComponent<Card>().enemy=true;
 			activeCard2=newCard.GetComponent<Card>();
-			activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform) as GameObject;
+			activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform);
 				newCard.transform.rotation=new Quaternion(0,180,0,0);
 
 			UpdateEnemyByDificulty(activeCard2);
@@ -616,13 +616,13 @@ public class MainGameManager : MonoBehaviour {
 		}else
 			if(enemyDeck[1]!=null)
 			{
-				GameObject newCard=GameObject.Instantiate(enemyDeck[1].gameObject,spriteRoot.transform) as GameObject;
+				GameObject newCard=GameObject.Instantiate(enemyDeck[1].gameObject,spriteRoot.transform);
 				newCard.transform.position= enemySpawnHolder.transform.position;
 				newCard.transform.localScale=activeCard2PlaceHolder.transform.localScale;
 				newCard.GetComponent<Card>().cardHandPosition=activeCard2PlaceHolder;
 				newCard.GetComponent<Card>().enemy=true;
 				activeCard2=newCard.GetComponent<Card>();
-				activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform) as GameObject;
+				activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform);
 					newCard.transform.rotation=new Quaternion(0,180,0,0);
 
 				UpdateEnemyByDificulty(activeCard2);
@@ -632,14 +632,14 @@ public class MainGameManager : MonoBehaviour {
 			else
 				if(enemyDeck[2]!=null)
 				{
-					GameObject newCard=GameObject.Instantiate(enemyDeck[2].gameObject,spriteRoot.transform) as GameObject;
+					GameObject newCard=GameObject.Instantiate(enemyDeck[2].gameObject,spriteRoot.transform);
 					newCard.transform.position= enemySpawnHolder.transform.position;
 					newCard.transform.localScale=activeCard2PlaceHolder.transform.localScale;
 					newCard.GetComponent<Card>().cardHandPosition=activeCard2PlaceHolder;
 					newCard.GetComponent<Card>().enemy=true;
 					activeCard2=newCard.GetComponent<Card>();
 					newCard.transform.rotation=new Quaternion(0,180,0,0);
-					activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform) as GameObject;
+					activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform);
 
 					UpdateEnemyByDificulty(activeCard2);
 					iTween.MoveTo(newCard, iTween.Hash("x", activeCard2PlaceHolder.transform.position.x , "y", activeCard2PlaceHolder.transform.position.y , "z", activeCard2PlaceHolder.transform.position.z , "time", 1.0f ,  "easeType", "easeInQuart", "oncomplete", "RotateCard", "oncompleteparams" ,newCard.gameObject, "oncompletetarget",  this.gameObject));
@@ -683,14 +683,14 @@ public class MainGameManager : MonoBehaviour {
 				// activeCard2 is the card just spawned by CallEnemies, so hiding it lets the
 				// evolved instance take its place and its placeholder.
 				activeCard2.gameObject.SetActive(false);
-				GameObject newCard=GameObject.Instantiate(enemy.EvoList[0].gameObject,spriteRoot.transform) as GameObject;
+				GameObject newCard=GameObject.Instantiate(enemy.EvoList[0].gameObject,spriteRoot.transform);
 				newCard.transform.position= enemySpawnHolder.transform.position;
 				newCard.transform.localScale=activeCard2PlaceHolder.transform.localScale;
 				newCard.GetComponent<Card>().cardHandPosition=activeCard2PlaceHolder;
 				newCard.GetComponent<Card>().enemy=true;
 				activeCard2=newCard.GetComponent<Card>();
 				newCard.transform.rotation=new Quaternion(0,180,0,0);
-				activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform) as GameObject;
+				activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform);
 					iTween.MoveTo(newCard, iTween.Hash("x", activeCard2PlaceHolder.transform.position.x , "y", activeCard2PlaceHolder.transform.position.y , "z", activeCard2PlaceHolder.transform.position.z , "time", 1.0f ,  "easeType", "easeInQuart", "oncomplete", "RotateCard", "oncompleteparams" ,newCard.gameObject, "oncompletetarget",  this.gameObject));
 
 			}else
@@ -709,14 +709,14 @@ public class MainGameManager : MonoBehaviour {
 				if(enemy.DefaultEvo.GetComponent<Card>().cardName!="Numemon")
 				{
 					activeCard2.gameObject.SetActive(false);
-					GameObject newCard=GameObject.Instantiate(enemy.DefaultEvo,spriteRoot.transform) as GameObject;
+					GameObject newCard=GameObject.Instantiate(enemy.DefaultEvo,spriteRoot.transform);
 					newCard.transform.position= enemySpawnHolder.transform.position;
 					newCard.transform.localScale=activeCard2PlaceHolder.transform.localScale;
 					newCard.GetComponent<Card>().cardHandPosition=activeCard2PlaceHolder;
 					newCard.GetComponent<Card>().enemy=true;
 					activeCard2=newCard.GetComponent<Card>();
 					newCard.transform.rotation=new Quaternion(0,180,0,0);
-					activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform) as GameObject;
+					activeCard2.FuryBar=Instantiate(furyBar,activeCard2.transform);
 						iTween.MoveTo(newCard, iTween.Hash("x", activeCard2PlaceHolder.transform.position.x , "y", activeCard2PlaceHolder.transform.position.y , "z", activeCard2PlaceHolder.transform.position.z , "time", 1.0f ,  "easeType", "easeInQuart", "oncomplete", "RotateCard", "oncompleteparams" ,newCard.gameObject, "oncompletetarget",  this.gameObject));
 
 				}
@@ -853,8 +853,8 @@ public class MainGameManager : MonoBehaviour {
 
 		SameAttackExpText.text="+"+sameAttackWindBonus.ToString()+" Exp";
 
-		ExpSlider.maxValue=(float) PlayerPrefs.GetInt("ExpToLevel");
-		ExpSlider.value=(float)PlayerPrefs.GetInt("PlayerExp");
+		ExpSlider.maxValue=PlayerPrefs.GetInt("ExpToLevel");
+		ExpSlider.value=PlayerPrefs.GetInt("PlayerExp");
 
 		VictoryScreen.SetActive(true);
 
@@ -968,7 +968,7 @@ public class MainGameManager : MonoBehaviour {
 		PlayerPrefs.SetInt("PlayerLevel",PlayerPrefs.GetInt("PlayerLevel")+1);
 		PlayerPrefs.SetInt("ExpToLevel",PlayerPrefs.GetInt("ExpToLevel")+100);
 		PlayerLevelTextInVictory.text=PlayerPrefs.GetInt("PlayerLevel").ToString();
-		ExpSlider.maxValue=(float) PlayerPrefs.GetInt("ExpToLevel");
+		ExpSlider.maxValue=PlayerPrefs.GetInt("ExpToLevel");
 	}
 
 	public void CreateTextDialog(string text)
@@ -991,7 +991,7 @@ public class MainGameManager : MonoBehaviour {
 				if(o!=null) 
 				{
 					Card c=o.GetComponent<Card>();
-					c.GetComponent<Card>().CanUseCardGlow.SetActive(false);
+					c.CanUseCardGlow.SetActive(false);
 				} 
 			}
 			break;
@@ -1002,7 +1002,7 @@ public class MainGameManager : MonoBehaviour {
 				if(o!=null) 
 				{
 					Card c=o.GetComponent<Card>();
-					c.GetComponent<Card>().CanUseCardGlow.SetActive(false);
+					c.CanUseCardGlow.SetActive(false);
 				} 
 			}
 			break;
@@ -1031,7 +1031,7 @@ public class MainGameManager : MonoBehaviour {
 					Card c=o.GetComponent<Card>();
 					if(c.cardSpecie==CardSpecies.pet)
 					{
-						c.GetComponent<Card>().CanUseCardGlow.SetActive(true);
+						c.CanUseCardGlow.SetActive(true);
 					}
 				}
 			}
@@ -1064,7 +1064,7 @@ public class MainGameManager : MonoBehaviour {
 			if(o!=null)
 			{
 				Card c=o.GetComponent<Card>();
-				c.GetComponent<Card>().CanUseCardGlow.SetActive(true);
+				c.CanUseCardGlow.SetActive(true);
 			}
 		}
 	}
@@ -1202,17 +1202,17 @@ public class MainGameManager : MonoBehaviour {
 		if(yourAttack==TypeAttack.fisical && enemyAttack==TypeAttack.ranged)
 		{
 			activeCard1.cardAttackBonus+=10;
-			GameObject newToken=Instantiate(this.attackEffectiveSetas,AllyAtack.transform) as GameObject;
+			GameObject newToken=Instantiate(this.attackEffectiveSetas,AllyAtack.transform);
 		}else
 			if(yourAttack==TypeAttack.ranged && enemyAttack==TypeAttack.magic)
 			{
 				activeCard1.cardAttackBonus+=10;
-				GameObject newToken=Instantiate(this.attackEffectiveSetas,AllyAtack.transform) as GameObject;
+				GameObject newToken=Instantiate(this.attackEffectiveSetas,AllyAtack.transform);
 			}else
 				if(yourAttack==TypeAttack.magic && enemyAttack==TypeAttack.fisical)
 				{
 					activeCard1.cardAttackBonus+=10;
-					GameObject newToken=Instantiate(this.attackEffectiveSetas,AllyAtack.transform) as GameObject;
+					GameObject newToken=Instantiate(this.attackEffectiveSetas,AllyAtack.transform);
 				}		
 			else
 		{
@@ -1220,17 +1220,17 @@ public class MainGameManager : MonoBehaviour {
 				if(enemyAttack==TypeAttack.fisical && yourAttack==TypeAttack.ranged)
 				{
 					activeCard2.cardAttackBonus+=10;
-					GameObject newToken=Instantiate(this.attackEffectiveSetas,EnemyAttack.transform) as GameObject;
+					GameObject newToken=Instantiate(this.attackEffectiveSetas,EnemyAttack.transform);
 				}else
 				if(enemyAttack==TypeAttack.ranged && yourAttack==TypeAttack.magic)
 				{
 					activeCard2.cardAttackBonus+=10;
-					GameObject newToken=Instantiate(this.attackEffectiveSetas,EnemyAttack.transform) as GameObject;
+					GameObject newToken=Instantiate(this.attackEffectiveSetas,EnemyAttack.transform);
 				}else
 				if(enemyAttack==TypeAttack.magic && yourAttack==TypeAttack.fisical)
 				{
 					activeCard2.cardAttackBonus+=10;
-					GameObject newToken=Instantiate(this.attackEffectiveSetas,EnemyAttack.transform) as GameObject;
+					GameObject newToken=Instantiate(this.attackEffectiveSetas,EnemyAttack.transform);
 				}
 		}
 	}
@@ -1464,11 +1464,11 @@ public class MainGameManager : MonoBehaviour {
 	#region TreasureHunter
 	private void TreasureHunterTrait()
 	{
-		foreach(Trait t in activeCard1.GetComponent<Card>().traitList)
+		foreach(Trait t in activeCard1.traitList)
 		{
 			if(t.Type==TraitType.TreasureHunter)
 			{
-				script.ShowTraitActivated("Treasure Hunter!",activeCard1.GetComponent<Card>());
+				script.ShowTraitActivated("Treasure Hunter!",activeCard1);
 				int position=10;
 				foreach(GameObject o in PlayerHand)
 				{
@@ -1484,7 +1484,7 @@ public class MainGameManager : MonoBehaviour {
 					// No empty hand slot means no bonus card, only a message.
 					return;
 				}
-				GameObject c=GameObject.Instantiate(PlayerDeck[UnityEngine.Random.Range(0,PlayerDeck.Count)].gameObject) as GameObject;
+				GameObject c=GameObject.Instantiate(PlayerDeck[UnityEngine.Random.Range(0,PlayerDeck.Count)].gameObject);
 				c.transform.position=deckPlaceHolder.transform.position+new Vector3(0,0,-8);
 				c.transform.localScale=deckPlaceHolder.transform.localScale;
 				c.transform.rotation=deckPlaceHolder.transform.rotation;
@@ -1504,7 +1504,7 @@ public class MainGameManager : MonoBehaviour {
 		MusicManager.script.TraitActivatedSound();
 		if(!traitCard.enemy)
 		{
-			GameObject newTrait=Instantiate(TraitShowPrefab,spriteRoot.transform) as GameObject;
+			GameObject newTrait=Instantiate(TraitShowPrefab,spriteRoot.transform);
 			newTrait.transform.position=AllyTraitPlaceHolder[0].position;
 			newTrait.GetComponent<TraitShow>().traitName.text=TraitName;
 
@@ -1526,7 +1526,7 @@ public class MainGameManager : MonoBehaviour {
 
 		}else
 		{
-			GameObject newTrait=Instantiate(TraitShowPrefab,spriteRoot.transform) as GameObject;
+			GameObject newTrait=Instantiate(TraitShowPrefab,spriteRoot.transform);
 			newTrait.transform.position=EnemyTraitPlaceHolder[0].position;
 			newTrait.GetComponent<TraitShow>().traitName.text=TraitName;
 			if(EnemyTraitShow[0]==null)
@@ -1554,21 +1554,21 @@ public class MainGameManager : MonoBehaviour {
 		{
 			if(attack==TypeAttack.fisical)
 			{
-				newlabel=Instantiate(AttackShowList[0].gameObject,spriteRoot.transform) as GameObject;
+				newlabel=Instantiate(AttackShowList[0].gameObject,spriteRoot.transform);
 				newlabel.transform.position=AttackShowList[3].gameObject.transform.position;
 				iTween.MoveTo(newlabel.gameObject,AttackShowList[4].gameObject.transform.position,0.3f);
 				return newlabel;
 			}
 			if(attack==TypeAttack.ranged)
 			{
-				newlabel=Instantiate(AttackShowList[1].gameObject,spriteRoot.transform) as GameObject;
+				newlabel=Instantiate(AttackShowList[1].gameObject,spriteRoot.transform);
 				newlabel.transform.position=AttackShowList[3].gameObject.transform.position;
 				iTween.MoveTo(newlabel.gameObject,AttackShowList[4].gameObject.transform.position,0.3f);
 				return newlabel;
 			}
 			if(attack==TypeAttack.magic)
 			{
-				newlabel=Instantiate(AttackShowList[2].gameObject,spriteRoot.transform) as GameObject;
+				newlabel=Instantiate(AttackShowList[2].gameObject,spriteRoot.transform);
 				newlabel.transform.position=AttackShowList[3].gameObject.transform.position;
 				iTween.MoveTo(newlabel.gameObject,AttackShowList[4].gameObject.transform.position,0.3f);
 				return newlabel;
@@ -1577,28 +1577,28 @@ public class MainGameManager : MonoBehaviour {
 		{
 			if(attack==TypeAttack.fisical)
 			{
-				newlabel=Instantiate(AttackShowList[0].gameObject,spriteRoot.transform) as GameObject;
+				newlabel=Instantiate(AttackShowList[0].gameObject,spriteRoot.transform);
 				newlabel.transform.position=AttackShowList[3].gameObject.transform.position;
 				iTween.MoveTo(newlabel.gameObject,AttackShowList[5].gameObject.transform.position,0.3f);
 				return newlabel;
 			}
 			if(attack==TypeAttack.ranged)
 			{
-				newlabel=Instantiate(AttackShowList[1].gameObject,spriteRoot.transform) as GameObject;
+				newlabel=Instantiate(AttackShowList[1].gameObject,spriteRoot.transform);
 				newlabel.transform.position=AttackShowList[3].gameObject.transform.position;
 				iTween.MoveTo(newlabel.gameObject,AttackShowList[5].gameObject.transform.position,0.3f);
 				return newlabel;
 			}
 			if(attack==TypeAttack.magic)
 			{
-				newlabel=Instantiate(AttackShowList[2].gameObject,spriteRoot.transform) as GameObject;
+				newlabel=Instantiate(AttackShowList[2].gameObject,spriteRoot.transform);
 				newlabel.transform.position=AttackShowList[3].gameObject.transform.position;
 				iTween.MoveTo(newlabel.gameObject,AttackShowList[5].transform.position,0.3f);
 				return newlabel;
 			}
 		}
 
-		newlabel=Instantiate(AttackShowList[2].gameObject,spriteRoot.transform) as GameObject;
+		newlabel=Instantiate(AttackShowList[2].gameObject,spriteRoot.transform);
 		return newlabel;
 	}
 
@@ -1665,7 +1665,7 @@ public class MainGameManager : MonoBehaviour {
 
 	private void NewMedalParticleGlow(GameObject MedalTarget)
 	{
-		GameObject newToken=Instantiate(NewMedalParticlePrefab.gameObject,MedalTarget.transform.parent.transform) as GameObject;
+		GameObject newToken=Instantiate(NewMedalParticlePrefab.gameObject,MedalTarget.transform.parent.transform);
 		newToken.transform.position=MedalTarget.transform.position;
 		MusicManager.script.PlayFuseCardSound();
 	}
@@ -1703,7 +1703,7 @@ public class MainGameManager : MonoBehaviour {
 			// With no monster to play, the enemy gains fury, the whole hand is discarded, and the
 			// hand is redrawn. This repeats until a monster is drawn.
 			activeCard2.fury++;
-			ShowTraitActivated("Fury Up!",activeCard2.GetComponent<Card>());
+			ShowTraitActivated("Fury Up!",activeCard2);
 			CreateStatsUpIcon(0,activeCard2.gameObject);
 			while(PlayerHand.Count>0)
 			{
@@ -1770,7 +1770,7 @@ public class MainGameManager : MonoBehaviour {
 	{
 		GameObject newCard;
 
-		newCard=GameObject.Instantiate(PlayerDeck[UnityEngine.Random.Range(0,PlayerDeck.Count)].gameObject) as GameObject;
+		newCard=GameObject.Instantiate(PlayerDeck[UnityEngine.Random.Range(0,PlayerDeck.Count)].gameObject);
 		// Each card drawn in the opening hand spawns 3 units further along z than the last, so
 		// later cards are not hidden behind earlier ones during the deal.
 		newCard.transform.position=deckPlaceHolder.transform.position+new Vector3(0,0,-5-PlayerHand.Count*3); 
@@ -1899,7 +1899,7 @@ public class MainGameManager : MonoBehaviour {
 			return;
 		}
 
-		newCard=GameObject.Instantiate(PlayerDeck[UnityEngine.Random.Range(0,PlayerDeck.Count)].gameObject) as GameObject;
+		newCard=GameObject.Instantiate(PlayerDeck[UnityEngine.Random.Range(0,PlayerDeck.Count)].gameObject);
 		newCard.transform.position=deckPlaceHolder.transform.position+new Vector3(0,0,-8); 
 		newCard.transform.localScale=deckPlaceHolder.transform.localScale;
 		MusicManager.script.playNextPageSound();
@@ -1941,7 +1941,7 @@ public class MainGameManager : MonoBehaviour {
 			return;
 		}
 
-		newCard=GameObject.Instantiate(thisCard.gameObject) as GameObject;
+		newCard=GameObject.Instantiate(thisCard.gameObject);
 		newCard.transform.position=deckPlaceHolder.transform.position+new Vector3(0,0,-8); 
 		newCard.transform.localScale=deckPlaceHolder.transform.localScale;
 		MusicManager.script.playNextPageSound();
@@ -1992,7 +1992,7 @@ public class MainGameManager : MonoBehaviour {
 			newGO=PlayerDeck[UnityEngine.Random.Range(0,PlayerDeck.Count)].gameObject;
 		}while(newGO.GetComponent<Card>().cardSpecie!=CardSpecies.pet);
 
-		newCard=GameObject.Instantiate(newGO.gameObject) as GameObject;
+		newCard=GameObject.Instantiate(newGO.gameObject);
 		newCard.transform.position=deckPlaceHolder.transform.position+new Vector3(0,0,-8); 
 		newCard.transform.localScale=deckPlaceHolder.transform.localScale;
 		MusicManager.script.playNextPageSound();
@@ -2129,7 +2129,7 @@ public class MainGameManager : MonoBehaviour {
 			// length stays the same and the slot stays free for a later draw.
 			PlayerHand.Insert(PlayerHand.IndexOf(activeCard1.gameObject),null);
 			PlayerHand.Remove(activeCard1.gameObject);
-			activeCard1.FuryBar=Instantiate(furyBar,activeCard1.transform) as GameObject;
+			activeCard1.FuryBar=Instantiate(furyBar,activeCard1.transform);
 			activeCard1.transform.parent=spriteRoot.transform;
 			gamePhase=GamePhase.draw;
 			UpdatePhase();
@@ -2137,10 +2137,10 @@ public class MainGameManager : MonoBehaviour {
 			activeCard1.CanUseCardGlow.SetActive(false);
 			// If the player's card is a higher level than the enemy, the enemy gains one fury.
 			// Enemies of level -1 are exempt here.
-			if(activeCard1.GetComponent<Card>().cardLevel>activeCard2.GetComponent<Card>().cardLevel && activeCard2.GetComponent<Card>().cardLevel!=-1)
+			if(activeCard1.cardLevel>activeCard2.cardLevel && activeCard2.cardLevel!=-1)
 			{
-				ShowTraitActivated("Shivering!", activeCard2.GetComponent<Card>());
-				activeCard2.GetComponent<Card>().fury++;
+				ShowTraitActivated("Shivering!", activeCard2);
+				activeCard2.fury++;
 				script.CreateStatsUpIcon(0,activeCard2.gameObject);
 			}
 			return;
@@ -2279,7 +2279,7 @@ public class MainGameManager : MonoBehaviour {
 		this.CheckTraitsTip.SetActive(false);
 		// The evolved card is cloned under the source's parent and takes over its hand position
 		// and transform. The source is destroyed only after the clone is on focus.
-		GameObject clone=GameObject.Instantiate(newEvo.gameObject,Source.gameObject.transform.parent.transform) as GameObject;
+		GameObject clone=GameObject.Instantiate(newEvo.gameObject,Source.gameObject.transform.parent.transform);
 		clone.GetComponent<Card>().cardHandPosition=Source.GetComponent<Card>().cardHandPosition;
 		clone.transform.position=Source.transform.position;
 		clone.transform.localScale=Source.transform.localScale;
@@ -2291,24 +2291,24 @@ public class MainGameManager : MonoBehaviour {
 		RotateCard(clone);
 		yield return new WaitForSeconds(2f);
 		activeCard1=clone.GetComponent<Card>();
-		activeCard1.FuryBar=Instantiate(furyBar,activeCard1.transform) as GameObject;
+		activeCard1.FuryBar=Instantiate(furyBar,activeCard1.transform);
 		this.CancelFocusCard();
 		gamePhase = GamePhase.preparation;
 		this.focusBG.GetComponent<Image>().enabled=true;
 		focusBG2.SetActive(false);
 		this.CheckTraitsTip.SetActive(false);
 
-		if(activeCard1.GetComponent<Card>().cardLevel>activeCard2.GetComponent<Card>().cardLevel && activeCard2.GetComponent<Card>().cardLevel!=-1)
+		if(activeCard1.cardLevel>activeCard2.cardLevel && activeCard2.cardLevel!=-1)
 		{
-			ShowTraitActivated("Shivering!", activeCard2.GetComponent<Card>());
+			ShowTraitActivated("Shivering!", activeCard2);
 			script.CreateStatsUpIcon(0,activeCard2.gameObject);
-			activeCard2.GetComponent<Card>().fury++;
+			activeCard2.fury++;
 		}
 
 		// The evolved card is unlocked for the collection the first time it is reached.
-		if(PlayerPrefs.GetInt(activeCard1.GetComponent<Card>().cardName+"Get")!=1)
+		if(PlayerPrefs.GetInt(activeCard1.cardName+"Get")!=1)
 		{
-			UnlockCard(activeCard1.GetComponent<Card>());
+			UnlockCard(activeCard1);
 		}
 		this.UpdatePhase();
 	}
