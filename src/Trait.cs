@@ -30,8 +30,8 @@ public class Trait : MonoBehaviour,IPointerDownHandler
     /// <summary>
     /// Replaces this placeholder with the prefab matching Type at the same position and parent,
     /// then destroys the placeholder. Clearing traitLoader first keeps the new copy, if it comes
-    /// from a prefab with the flag set, from loading again in its own Start. HyperHunger,
-    /// TreasureHunter and none have no case and leave the placeholder as it is.
+    /// from a prefab with the flag set, from loading again in its own Start. The none type has no
+    /// case and leaves the placeholder as it is.
     /// </summary>
     public void LoadTrait()
     {
@@ -363,21 +363,15 @@ public class Trait : MonoBehaviour,IPointerDownHandler
 
         Card _card = transform.parent.transform.parent.transform.parent.gameObject.GetComponent<Card>();
 
-        Card attackingCard;
         Card attackTarget;
-        Card TypeTrait;
 
         if (_card.enemy)
         {
-            attackingCard = MainGameManager.script.activeCard2.GetComponent<Card>();
-            attackTarget = MainGameManager.script.activeCard1.GetComponent<Card>();
-            TypeTrait = MainGameManager.script.activeCard1.GetComponent<Card>();
+            attackTarget = MainGameManager.script.activeCard1;
         }
         else
         {
-            attackingCard = MainGameManager.script.activeCard1.GetComponent<Card>();
-            attackTarget = MainGameManager.script.activeCard2.GetComponent<Card>();
-            TypeTrait = MainGameManager.script.activeCard2.GetComponent<Card>();
+            attackTarget = MainGameManager.script.activeCard2;
         }
 
         // Bonuses only add to cardAttackBonus, so calling this twice in one clash doubles the
@@ -389,7 +383,7 @@ public class Trait : MonoBehaviour,IPointerDownHandler
             case TraitType.DragonSlayer:
 
 
-                if (TypeTrait.cardElement == CardElement.dragon)
+                if (attackTarget.cardElement == CardElement.dragon)
                 {
                     // Adding the base attack again doubles the effective attack, for example 12
                     // attack plus a 12 bonus gives 24.
@@ -402,7 +396,7 @@ public class Trait : MonoBehaviour,IPointerDownHandler
 
             case TraitType.IceBreaker:
 
-                if (TypeTrait.cardElement == CardElement.ice)
+                if (attackTarget.cardElement == CardElement.ice)
                 {
                     _card.cardAttackBonus += _card.cardAttack;
                     MainGameManager.script.ShowTraitActivated("Ice Breaker!", _card);
@@ -411,7 +405,7 @@ public class Trait : MonoBehaviour,IPointerDownHandler
 
             case TraitType.poisonJab:
 
-                if (TypeTrait.cardElement == CardElement.nature)
+                if (attackTarget.cardElement == CardElement.nature)
                 {
                     _card.cardAttackBonus += _card.cardAttack;
                     MainGameManager.script.ShowTraitActivated("Poison Jab!", _card);
@@ -421,7 +415,7 @@ public class Trait : MonoBehaviour,IPointerDownHandler
 
             case TraitType.Crusher:
 
-                if (TypeTrait.cardElement == CardElement.rock)
+                if (attackTarget.cardElement == CardElement.rock)
                 {
                     _card.cardAttackBonus += _card.cardAttack;
                     MainGameManager.script.ShowTraitActivated("Crusher!", _card);
@@ -431,7 +425,7 @@ public class Trait : MonoBehaviour,IPointerDownHandler
 
             case TraitType.LightOfHope:
 
-                if (TypeTrait.cardElement == CardElement.dark)
+                if (attackTarget.cardElement == CardElement.dark)
                 {
                     _card.cardAttackBonus += _card.cardAttack;
                     MainGameManager.script.ShowTraitActivated("Light Of Hope!", _card);
@@ -440,7 +434,7 @@ public class Trait : MonoBehaviour,IPointerDownHandler
 
             case TraitType.RangedAttack:
 
-                if (TypeTrait.cardElement == CardElement.wind)
+                if (attackTarget.cardElement == CardElement.wind)
                 {
                     _card.cardAttackBonus += _card.cardAttack;
                     MainGameManager.script.ShowTraitActivated("Ranged Attack!", _card);
@@ -449,7 +443,7 @@ public class Trait : MonoBehaviour,IPointerDownHandler
 
             case TraitType.OceanRage:
 
-                if (TypeTrait.cardElement == CardElement.water)
+                if (attackTarget.cardElement == CardElement.water)
                 {
                     _card.cardAttackBonus += _card.cardAttack;
                     MainGameManager.script.ShowTraitActivated("Ocean Rage!", _card);
@@ -458,7 +452,7 @@ public class Trait : MonoBehaviour,IPointerDownHandler
 
             case TraitType.IronFist:
 
-                if (TypeTrait.cardElement == CardElement.warrior)
+                if (attackTarget.cardElement == CardElement.warrior)
                 {
                     _card.cardAttackBonus += _card.cardAttack;
                     MainGameManager.script.ShowTraitActivated("Iron Fist!", _card);
