@@ -844,14 +844,14 @@ public class MainGameManager : MonoBehaviour {
 
 		EvolutionExpText.text="+"+EvolutionBonusEXp.ToString()+" Exp";
 
-		int sameAttackWindBonus=0;
+		int sameAttackWinBonus=0;
 
 		if(SameAttackWin && !defeat)
 		{
-			sameAttackWindBonus=75;
+			sameAttackWinBonus=75;
 		}
 
-		SameAttackExpText.text="+"+sameAttackWindBonus.ToString()+" Exp";
+		SameAttackExpText.text="+"+sameAttackWinBonus.ToString()+" Exp";
 
 		ExpSlider.maxValue=PlayerPrefs.GetInt("ExpToLevel");
 		ExpSlider.value=PlayerPrefs.GetInt("PlayerExp");
@@ -893,7 +893,7 @@ public class MainGameManager : MonoBehaviour {
 
 		yield return new WaitForSeconds(0.5f);
 
-		StartCoroutine(AddExpToLevel(sameAttackWindBonus,SameAttackExpText));
+		StartCoroutine(AddExpToLevel(sameAttackWinBonus,SameAttackExpText));
 		while(!CanAddExp)
 		{
 			yield return new WaitForSeconds(0.2f);
@@ -1197,22 +1197,22 @@ public class MainGameManager : MonoBehaviour {
 	/// Fisical beats ranged, ranged beats magic, and magic beats fisical. The winner gets +10
 	/// attack bonus and an arrow marker on its label. Equal types give no bonus.
 	/// </summary>
-	public void CheckAttackEffectiveness(TypeAttack yourAttack, TypeAttack enemyAttack, GameObject AllyAtack, GameObject EnemyAttack)
+	public void CheckAttackEffectiveness(TypeAttack yourAttack, TypeAttack enemyAttack, GameObject AllyAttackLabel, GameObject EnemyAttackLabel)
 	{
 		if(yourAttack==TypeAttack.fisical && enemyAttack==TypeAttack.ranged)
 		{
 			activeCard1.cardAttackBonus+=10;
-			GameObject newToken=Instantiate(this.attackEffectiveSetas,AllyAtack.transform);
+			Instantiate(this.attackEffectiveSetas,AllyAttackLabel.transform);
 		}else
 			if(yourAttack==TypeAttack.ranged && enemyAttack==TypeAttack.magic)
 			{
 				activeCard1.cardAttackBonus+=10;
-				GameObject newToken=Instantiate(this.attackEffectiveSetas,AllyAtack.transform);
+				Instantiate(this.attackEffectiveSetas,AllyAttackLabel.transform);
 			}else
 				if(yourAttack==TypeAttack.magic && enemyAttack==TypeAttack.fisical)
 				{
 					activeCard1.cardAttackBonus+=10;
-					GameObject newToken=Instantiate(this.attackEffectiveSetas,AllyAtack.transform);
+					Instantiate(this.attackEffectiveSetas,AllyAttackLabel.transform);
 				}		
 			else
 		{
@@ -1220,17 +1220,17 @@ public class MainGameManager : MonoBehaviour {
 				if(enemyAttack==TypeAttack.fisical && yourAttack==TypeAttack.ranged)
 				{
 					activeCard2.cardAttackBonus+=10;
-					GameObject newToken=Instantiate(this.attackEffectiveSetas,EnemyAttack.transform);
+					Instantiate(this.attackEffectiveSetas,EnemyAttackLabel.transform);
 				}else
 				if(enemyAttack==TypeAttack.ranged && yourAttack==TypeAttack.magic)
 				{
 					activeCard2.cardAttackBonus+=10;
-					GameObject newToken=Instantiate(this.attackEffectiveSetas,EnemyAttack.transform);
+					Instantiate(this.attackEffectiveSetas,EnemyAttackLabel.transform);
 				}else
 				if(enemyAttack==TypeAttack.magic && yourAttack==TypeAttack.fisical)
 				{
 					activeCard2.cardAttackBonus+=10;
-					GameObject newToken=Instantiate(this.attackEffectiveSetas,EnemyAttack.transform);
+					Instantiate(this.attackEffectiveSetas,EnemyAttackLabel.transform);
 				}
 		}
 	}
@@ -1753,11 +1753,11 @@ public class MainGameManager : MonoBehaviour {
 		if(PlayerHand.Count<1)
 			return;
 
-		GameObject cardDestroTemp=PlayerHand[index].gameObject;
+		GameObject cardToDestroy=PlayerHand[index].gameObject;
 
 		PlayerHand.RemoveAt(index);
 
-		iTween.ScaleTo(cardDestroTemp, iTween.Hash("x", 0.1f, "y", 0.1f ,"z", 0.1f , "time", 0.5f , "oncomplete", "Destroi", "oncompletetarget",  this.gameObject, "oncompleteparams" ,cardDestroTemp.gameObject));
+		iTween.ScaleTo(cardToDestroy, iTween.Hash("x", 0.1f, "y", 0.1f ,"z", 0.1f , "time", 0.5f , "oncomplete", "Destroi", "oncompletetarget",  this.gameObject, "oncompleteparams" ,cardToDestroy));
 
 	}
 
