@@ -185,8 +185,7 @@ public class EditDeck : MonoBehaviour {
 		}
 		// Page 3 starts at index 20 of the filtered list.
 		cardIndex=(CardPageNumber-1)*10;
-		List<GameObject> sortList=new List <GameObject>();
-		sortList=GetSortList ();
+		List<GameObject> sortList=GetSortList ();
 		//preenche
 		for (int i=0;i<=CardPlaceHolder.Count-1;i++){
 			if (cardIndex<sortList.Count) {
@@ -500,17 +499,17 @@ public class EditDeck : MonoBehaviour {
 
 
 			List<GameObject> evosToAdd = new List<GameObject> ();
-			Card cardAux = CardOnFocus.GetComponent<Card> ();
+			Card focusCard = CardOnFocus.GetComponent<Card> ();
 			bool hasDefaultEvos = false;
 
 			// When DefaultEvo exists it takes slot 0 and EvoList shifts by one, so the gauge for
 			// slot n is EvoGaugeList[n-1].
-			if (cardAux.DefaultEvo != null) {
-				evosToAdd.Add (cardAux.DefaultEvo);
+			if (focusCard.DefaultEvo != null) {
+				evosToAdd.Add (focusCard.DefaultEvo);
 				hasDefaultEvos = true;
 			}
-			if (cardAux.EvoList.Count > 0) {
-				foreach (GameObject card in cardAux.EvoList) {
+			if (focusCard.EvoList.Count > 0) {
+				foreach (GameObject card in focusCard.EvoList) {
 					evosToAdd.Add (card);
 				}
 			}
@@ -542,10 +541,10 @@ public class EditDeck : MonoBehaviour {
 						// The default evolution shows the zero-food icons.
 						ShowCardEvoFoods (placeHolder, 0);
 					} else {
-						ShowCardEvoFoods (placeHolder, cardAux.EvoGaugeList [placeHolder - 1]);						
+						ShowCardEvoFoods (placeHolder, focusCard.EvoGaugeList [placeHolder - 1]);						
 					}
 				} else {
-					ShowCardEvoFoods (placeHolder, cardAux.EvoGaugeList [placeHolder]);
+					ShowCardEvoFoods (placeHolder, focusCard.EvoGaugeList [placeHolder]);
 				}
 				
 				placeHolder++; 

@@ -262,8 +262,7 @@ public class MusicManager : MonoBehaviour
             return;
         // Speeds up the prepare-for-battle track by 25 percent; the pitch stays changed until
         // something resets it.
-        AudioSource audioNumber = prepareForBattle.GetComponent<AudioSource>();
-        audioNumber.pitch = 1.25f;
+        prepareForBattle.GetComponent<AudioSource>().pitch = 1.25f;
     }
 
     public void PlayCompletarFase()

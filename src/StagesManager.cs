@@ -96,10 +96,9 @@ public class StagesManager : MonoBehaviour
         foreach (GameObject cardGO in Deck.script.allCardsInGame)
         {
             Card card = cardGO.GetComponent<Card>();
-            Stage stage = SelectedStage.GetComponent<Stage>();
             // Only cards flagged "Set" (in the deck) count; owned but unused cards of the banned
             // element are allowed.
-            if(PlayerPrefs.GetInt(card.cardName +"Set") == 1 && card.cardElement == stage.BannedType)
+            if(PlayerPrefs.GetInt(card.cardName +"Set") == 1 && card.cardElement == SelectedStage.BannedType)
             {
                 return false;
             }

@@ -36,11 +36,11 @@ public class WinNewCard : MonoBehaviour
         PlayerPrefs.SetInt(card.cardName + "Get", 1);
         PlayerPrefs.SetInt(card.gameObject.name + "Get", 1);
 
-        GameObject card1 = Instantiate(cardToWin, cardParentShow.transform);
+        GameObject clone = Instantiate(cardToWin, cardParentShow.transform);
 
         // Disabling the copy keeps Trait taps on the displayed card from opening effect popups.
-        card1.GetComponent<Card>().DeactivateCard = true;
-        card1.transform.localPosition = Vector3.zero;
+        clone.GetComponent<Card>().DeactivateCard = true;
+        clone.transform.localPosition = Vector3.zero;
         yield return new WaitForSeconds(2);
     }
 
