@@ -218,13 +218,13 @@ public class Card : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);
 
-        foreach (Transform Trait in TraitsParent.transform)
+        foreach (Transform child in TraitsParent.transform)
         {
-            if(Trait.GetComponent<Trait>())
+            if(child.GetComponent<Trait>())
             {
-                if(Trait.gameObject.activeSelf == true)
+                if(child.gameObject.activeSelf == true)
                 {
-                    traitList.Add(Trait.GetComponent<Trait>());
+                    traitList.Add(child.GetComponent<Trait>());
                 }
             }
         }
