@@ -2243,10 +2243,6 @@ public class MainGameManager : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 		RotateCard(Source,true);
 		yield return new WaitForSeconds(2f);
-		Source.GetComponent<Card>().cardHandPosition=Source.GetComponent<Card>().cardHandPosition;
-		Source.transform.position=Source.transform.position;
-		Source.transform.localScale=Source.transform.localScale;
-		Source.transform.localRotation=Source.transform.localRotation;
 		putCardOnFocus(Source.gameObject);
 		focusBG.SetActive(false);
 		yield return new WaitForSeconds(2.5f);
